@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using DalnoRio.Model.AC;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;

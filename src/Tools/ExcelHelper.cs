@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Windows;
 
 namespace DalnoRio.Tools
 {
@@ -384,17 +383,17 @@ namespace DalnoRio.Tools
             };
             for (int i = 1; i < 8; i++)
             {
-                XSSFRow rowTitle1 = (XSSFRow)sheet.CreateRow(i);
+                XSSFRow rowTitleLine = (XSSFRow)sheet.CreateRow(i);
                 CellRangeAddress regionTitle1 = new CellRangeAddress(i, i, 0, 4);
                 sheet.AddMergedRegion(regionTitle1);
-                ICell cellTitle1 = rowTitle1.CreateCell(0);
+                ICell cellTitle1 = rowTitleLine.CreateCell(0);
                 cellTitle1.CellStyle = style1;
                 cellTitle1.SetCellValue(titleCellValue[i - 1].Item1);
 
                 // Right labels move to columns 25 to 28 because this table has fewer columns.
                 CellRangeAddress regionTitle2 = new CellRangeAddress(i, i, 25, 28);
                 sheet.AddMergedRegion(regionTitle2);
-                ICell cellTitle2 = rowTitle1.CreateCell(25);
+                ICell cellTitle2 = rowTitleLine.CreateCell(25);
                 cellTitle2.CellStyle = style1;
                 cellTitle2.SetCellValue(titleCellValue[i - 1].Item2);
             }
