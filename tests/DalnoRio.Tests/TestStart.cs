@@ -1,6 +1,8 @@
 using System.Text;
 using DalnoRio.Data;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DalnoRio.Tests
 {
     /// <summary>
