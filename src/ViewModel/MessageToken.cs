@@ -14,6 +14,7 @@ namespace DalnoRio.ViewModel
         public const string AcSelectionMotorNameChanged = "AcSelectionMotorNameChanged";
         public const string AcSelectionRequestModel = "AcSelectionRequestModel";
         public const string AcSelectionType = "AcSelectionType";
+        public const string AcSelectionFanModel = "AcSelectionFanModel";
         public const string EcCheckBoxSelectionFanModel = "EcCheckBoxSelectionFanModel";
         public const string EcDetailIQImageSizeChanged = "EcDetailIQImageSizeChanged";
         public const string EcDetailPQImageSizeChanged = "EcDetailPQImageSizeChanged";

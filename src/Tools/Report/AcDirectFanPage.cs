@@ -207,7 +207,7 @@ namespace DalnoRio.Tools.Report
                     // row 27 is left out.
                     if (string.IsNullOrEmpty(outLineImage) && _info.ACOutlineDimensionItem != null)
                     {
-                        var result = DxfConvertHelper.Convert(AppDomain.CurrentDomain.BaseDirectory + "Resource\\Img\\dxf\\" + _info.ACOutlineDimensionItem.FileName, _info.ACOutlineDimensionItem.Parameters,800,300);
+                        var result = DxfConvertHelper.Convert(AppDomain.CurrentDomain.BaseDirectory + "Resource\\Img\\dxf\\" + _info.ACOutlineDimensionItem.FileName, _info.ACOutlineDimensionItem.Parameters,800,300, isShowDxf: false);
                         if (result.Item1)
                         {
                             outLineImage = result.Item2;

@@ -12,7 +12,6 @@ using System.Windows.Media.Animation;
 using DalnoRio.Model;
 using DalnoRio.Model.AC;
 using DalnoRio.Tools;
-using DalnoRio.View.AC;
 using DalnoRio.ViewModel;
 
 

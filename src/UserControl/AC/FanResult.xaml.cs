@@ -7,19 +7,10 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
-using DalnoRio.Command.EC;
-using DalnoRio.CRUD;
-using DalnoRio.EntityClass.AC;
 using DalnoRio.Model;
 using DalnoRio.Model.AC;
-using DalnoRio.Model.EC;
-using DalnoRio.Model.GlobalSettings;
 using DalnoRio.Tools;
-using DalnoRio.View.AC;
-using DalnoRio.View.EC;
 using DalnoRio.ViewModel;
-using static DalnoRio.Tools.ACHelper;
-using static DalnoRio.Tools.ECHelper;
 namespace DalnoRio.UserControl.AC
 {
     /// <summary>

@@ -139,6 +139,7 @@ namespace DalnoRio.UserControl.AC
 
         private void viewDxfFile_Click(object sender, System.Windows.RoutedEventArgs e)
         {
+            ViewModelLocator.Instance.ACFanSelection.OpenDxfFile();
         }
 
         private void OutlineImg_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using DalnoRio.Model.AC;
-using DalnoRio.Model.Ui;
 using DalnoRio.Properties.Langs;
 using DalnoRio.ViewModel;
 using UserControl = System.Windows.Controls.UserControl;

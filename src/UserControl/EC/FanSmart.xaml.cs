@@ -9,9 +9,6 @@ using GalaSoft.MvvmLight.Messaging;
 using HandyControl.Controls;
 using HandyControl.Data;
 using MessageBox = HandyControl.Controls.MessageBox;
-using DalnoRio.Dll.LocalData;
-using DalnoRio.Dll.Service;
-using DalnoRio.Utils;
 using DalnoRio.ViewModel;
 
 namespace DalnoRio.UserControl.EC;

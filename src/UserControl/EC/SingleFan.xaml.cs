@@ -136,7 +136,7 @@ namespace DalnoRio.UserControl.EC
                 PQDisplayImage.Height = newHeight;
 
                 // 获取SingleFan视图模型
-                ReqSingleFan ec = ViewModelLocator.Instance.SingleFan;
+                var ec = ViewModelLocator.Instance.SingleFan;
                 // 更新SingleFan视图模型中的PQ图像宽度和高度
                 ec.PQWidth = newWidth;
                 // The view model gets the size before the message goes out, so listeners see the
@@ -163,7 +163,7 @@ namespace DalnoRio.UserControl.EC
                 MixDisplayImage.Height = newHeight;
 
                 // 获取SingleFan视图模型
-                ReqSingleFan ec = ViewModelLocator.Instance.SingleFan;
+                var ec = ViewModelLocator.Instance.SingleFan;
                 // 更新SingleFan视图模型中的混合图像宽度和高度
                 ec.MixWidth = newWidth;
                 ec.MixHeight = newHeight;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using DalnoRio.Utils;
 
 namespace DalnoRio.UserControl.EC
 {

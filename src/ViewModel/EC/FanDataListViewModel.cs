@@ -191,6 +191,10 @@ namespace DalnoRio.ViewModel.EC
         public RelayCommand<object> RowSelectionCommand => new RelayCommand<object>(RowSelection);
         void RowSelection(object parameter)
         {
+            if (parameter is not FanDisplayModel row) return;
+            SelectedItem = row;
+            Messenger.Default.Send(SelectedItem, MessageToken.EcSelectionFanModel);
+            Messenger.Default.Send(SelectedItem, MessageToken.EcCheckBoxSelectionFanModel);
         }
         #endregion command
     }

@@ -5,7 +5,6 @@ using HandyControl.Controls;
 using HandyControl.Data;
 using DalnoRio.Data;
 using DalnoRio.Dll;
-using DalnoRio.Enum;
 using DalnoRio.Model.AC;
 using DalnoRio.Properties.Langs;
 using DalnoRio.Tools;
@@ -82,7 +81,7 @@ namespace DalnoRio.ViewModel.Main
             {
                 Growl.Info(new GrowlInfo
                 {
-                    Message = LangKeys.AuthRemindOfPwd,
+                    Message = Lang.AuthRemindOfPwd,
                     WaitTime = 1
                 });
                 return;
@@ -92,7 +91,7 @@ namespace DalnoRio.ViewModel.Main
             {
                 Growl.Info(new GrowlInfo
                 {
-                    Message = LangKeys.AuthRemindOfAgree,
+                    Message = Lang.AuthRemindOfAgree,
                     WaitTime = 1
                 });
                 return;

@@ -5,7 +5,6 @@ using System.Windows;
 using DalnoRio.Data;
 using DalnoRio.Dll;
 using DalnoRio.Dll.Model;
-using DalnoRio.Enum;
 using DalnoRio.Model.AC;
 using DalnoRio.Tools;
 

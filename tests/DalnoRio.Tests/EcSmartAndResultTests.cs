@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using NPOI.XSSF.UserModel;
+using NPOI.XWPF.UserModel;
+using Xunit;
+using DalnoRio.Dll;
+using DalnoRio.Dll.Model;
+using DalnoRio.Tools;
+
+namespace DalnoRio.Tests
+{
+    /// <summary>
+    /// EC smart selection (template import, one selection per row) and the EC result exports
+    /// (quotation workbook, Word technical report).
+    /// </summary>
+    public class EcSmartAndResultTests
+    {
+        private static string Shipped(params string[] parts) => Path.Combine(new[] { AppContext.BaseDirectory }.Concat(parts).ToArray());
+
+        /// <summary>
+        /// A row as the smart page selects it: its flow and pressure under the shared conditions
+        /// (a new SelectionRequest: m³/h, Pa, static pressure, 1.2 kg/m³).
+        /// </summary>
+        private static SelectionResponse SelectRow(double q, double p) =>
+            IxbedorEcDll.Selection(new SelectionRequest { Q = q, P = p });
+
+        [Fact]
+        public void ShippedTemplateRowIsSelectedToAFanMeetingIt()
+        {
+            TestStart.Init();
+            DataTable dt = ExcelHelper.ImportExcelFileForXlsx(Shipped("lib", "report", "ec.smart.import.template.xlsx"));
+
+            Assert.Equal(new[] { "设备编号", "流量(m³/h)", "压力(Pa)" }, dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            var cells = dt.Rows[0].ItemArray.Select(c => c.ToString()).ToArray();
+            double q = double.Parse(cells[1]), p = double.Parse(cells[2]);
+
+            var response = SelectRow(q, p);
+            var best = response.Items.OrderBy(i => i.OperatingPoint.Wcmi).First();
+            Assert.True(response.Base.Success);
+            Assert.InRange(best.OperatingPoint.Q * 3600, q * 0.995, q * 1.005);
+            Assert.InRange(best.OperatingPoint.Ps, p * 0.995, p * 1.005);
+        }
+
+        [Fact]
+        public void RowNoFanMeetsGetsNoItemsAndAMessage()
+        {
+            TestStart.Init();
+            var response = SelectRow(10000000, 300);
+
+            Assert.False(response.Base.Success);
+            Assert.Empty(response.Items);
+            Assert.False(string.IsNullOrEmpty(response.Base.Message));
+        }
+
+        [Fact]
+        public void QuotationPutsRowsFromRowTenInHeaderOrder()
+        {
+            // BuildSwitchData reads "Resource\Img\yilidaexport.png", one file name off Windows.
+            File.Copy(Shipped("Resource", "Img", "yilidaexport.png"), Shipped("Resource\\Img\\yilidaexport.png"), true);
+            // Its AutoSizeColumn measures text with System.Drawing (libgdiplus), which asks for "libdl";
+            // glibc 2.34+ ships only libdl.so.2.
+            NativeLibrary.SetDllImportResolver(typeof(System.Drawing.Font).Assembly, (name, asm, path) => name == "libdl" ? NativeLibrary.Load("libdl.so.2") : IntPtr.Zero);
+            var rows = new List<Dictionary<string, string>>
+            {
+                new Dictionary<string, string> { { "item", "1" }, { "Equipment no.", "" }, { "Equipment Type", "轴流" }, { "Air volume", "3000" } },
+                new Dictionary<string, string> { { "item", "2" }, { "Equipment no.", "" }, { "Equipment Type", "后倾离心" }, { "Air volume", "4500" } },
+            };
+
+            XSSFWorkbook workbook = ExcelHelper.BuildSwitchData(rows, "m³/h", "Pa");
+            var sheet = workbook.GetSheetAt(0);
+
+            Assert.Equal("序号", sheet.GetRow(8).GetCell(0).StringCellValue);
+            Assert.Equal("Air volume (m³/h)", sheet.GetRow(9).GetCell(3).StringCellValue);
+            for (int i = 0; i < rows.Count; i++)
+                Assert.Equal(rows[i].Values, Enumerable.Range(0, 4).Select(j => sheet.GetRow(10 + i).GetCell(j).StringCellValue));
+            Assert.Null(sheet.GetRow(12));
+        }
+
+        [Fact]
+        public void TechnicalReportTemplateGetsFieldAndCurvePicture()
+        {
+            TestStart.Init();
+            var (curve, picture) = IxbedorEcDll.DrawCurve(new DrawCurveRequest { Width = 600, Height = 400, ModelName = "ECB-250", CurveType = "PQ", Q = 0.5, P = 300 });
+            Assert.True(curve.Base.Success);
+            var docx = new DocxUtil();
+            docx.Open(Shipped("lib", "report", "ec.technical.report.docx"));
+
+            Assert.True(docx.ReplaceText("Name", "ECB-250"));
+            Assert.True(docx.InsertPic("PQ", 9171, 6114, picture));
+            string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".docx");
+            docx.Save(saved);
+
+            using (var fs = File.OpenRead(saved))
+            {
+                var doc = new XWPFDocument(fs);
+                var texts = doc.Tables.SelectMany(t => t.Rows).SelectMany(r => r.GetTableCells()).Select(c => c.GetText())
+                    .Concat(doc.Paragraphs.Select(p => p.Text)).ToList();
+                Assert.Contains("ECB-250", texts);
+                Assert.DoesNotContain(texts, t => t.Contains("«Name»") || t.Contains("$PQ"));
+                Assert.Single(doc.AllPictures);
+            }
+            File.Delete(saved);
+        }
+    }
+}
