@@ -237,7 +237,6 @@ static bool evaluate(const ModelRef& ref, const Duty& d, json& item, std::string
     item["DynamicPress"] = item["DynamicPressure"] = fmt(pd);
     item["FanSpeed"] = fmt(n, 1);
     item["OutVelocity"] = fmt(q / 3600 / area);
-    item["MinWindSpeed"] = str(m, "MinWindSpeed");
     item["InnerPower"] = fmt(pw, 3);
     item["UltimateAbsorptionPower"] = fmt(ultimate, 3);
     item["TEFF"] = fmt(teff);
