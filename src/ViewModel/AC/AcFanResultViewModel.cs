@@ -17,7 +17,7 @@ using DalnoRio.Tools.Report;
 namespace DalnoRio.ViewModel.AC
 {
     /// <summary>
-    /// The AC result page: the fans ticked in the selection list and the smart-selection rows,
+    /// The AC result page: the fans chosen in the selection list and the smart-selection rows,
     /// kept apart for normal and engineering selection. The ticked rows go to the PDF report or
     /// the quotation workbook; the list goes to a project file and back.
     /// </summary>
@@ -33,7 +33,7 @@ namespace DalnoRio.ViewModel.AC
             Messenger.Default.Register<string>(this, MessageToken.SettingAcCurrPage, page =>
             {
                 if (page == "UserControl.AC.FanResult")
-                    AddResults(ViewModelLocator.Instance.ACFanDataList.DataList.Where(p => p.Checked), EngineeringSelection == "true");
+                    AddResults(new[] { ViewModelLocator.Instance.ACFanDataList.SelectedItem }.Where(p => p != null), EngineeringSelection == "true");
             });
         }
 

@@ -30,8 +30,8 @@ namespace DalnoRio.ViewModel.Main
         }
 
         /// <summary>
-        /// Set by the accessory box of a group (its chosen name): that group takes the name and
-        /// the weight is recomputed.
+        /// Set by the accessory box of a group (its chosen name): when the name is new to that
+        /// group, the group takes it and the weight is recomputed.
         /// </summary>
         public string ChangedItem
         {
@@ -39,7 +39,7 @@ namespace DalnoRio.ViewModel.Main
             set
             {
                 var group = OtherAccessoryItems.FirstOrDefault(p => p.Items.Contains(value));
-                if (group == null || currFan == null)
+                if (group == null || currFan == null || group.CurrItem == value)
                     return;
                 group.CurrItem = value;
                 Recalculate();
