@@ -116,11 +116,13 @@ static json test_point(const json& model, double q, double r, double rho, bool w
     return point;
 }
 
-// The model as the C# FanModel reads it, with its rated curve at density rho as Lines.
-static json fan_model(const json& model, double rho)
+// The model as the C# FanModel reads it, with its rated curve at density rho as Lines and the name of
+// its series as OtherParams["Series"].
+static json fan_model(const json& model, const std::string& series, double rho)
 {
     json out = model;
     for (const char* key : {"OutletArea", "InSWL", "OutSWL", "Points"}) out.erase(key);
+    out["OtherParams"]["Series"] = series;
     json points = json::array();
     for (const json& p : model["Points"]) points.push_back(test_point(model, num(p, "Q"), 1, rho, false));
     out["Lines"] = json::array({{{"Points", points}}});
@@ -226,7 +228,7 @@ IXB_API int EC_Selection(const unsigned char* request, char** response)
                 double r;
                 json point = operate(model, q / count, p, total, rho, r);
                 if (point.is_null()) continue;
-                items.push_back({{"Model", fan_model(model, rho)}, {"OperatingPoint", point}, {"FanType", str(series, "FanType")},
+                items.push_back({{"Model", fan_model(model, seriesName, rho)}, {"OperatingPoint", point}, {"FanType", str(series, "FanType")},
                                  {"ControlVoltage", 10 * r}, {"Count", count}, {"HorizontalCount", h}, {"VerticalCount", v}});
                 break;
             }

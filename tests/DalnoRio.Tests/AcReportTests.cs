@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
-using System.Runtime.Loader;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
@@ -31,12 +29,6 @@ namespace DalnoRio.Tests
         public void QuotationSheetsHoldRowsInHeaderOrder()
         {
             TestStart.Init();
-            // AcBuildSwitchData reads "Resource\Img\yilidaexport.png", one file name off Windows.
-            File.Copy(Shipped("Resource", "Img", "yilidaexport.png"), Shipped("Resource\\Img\\yilidaexport.png"), true);
-            // Its AutoSizeColumn measures text with System.Drawing (libgdiplus), which asks for
-            // "libdl"; glibc 2.34+ ships only libdl.so.2. (An event, as an assembly's resolver can be
-            // set only once per process.)
-            AssemblyLoadContext.Default.ResolvingUnmanagedDll += (asm, name) => name == "libdl" ? NativeLibrary.Load("libdl.so.2") : IntPtr.Zero;
             // The keys the result page writes: the Chinese header, the English one under the octave band title.
             var fanHeaders = new[] { "序号", "设备编号", "设备类型", "流量", "全压", "静压", "风机型号", "风机品牌", "电机功率/极数", "电气特性", "风机转速", "出口风速", "全压效率％", "轴功率", "噪声LpA,1m", "噪声Lw(A)",
                 "63 Hz", "125 Hz", "250 Hz", "500 Hz", "1k Hz", "2k Hz", "4k Hz", "8k Hz", "整机重量Kg", "外形尺寸", "数量（台）", "单价（元）", "小计(元)", "图纸文件名", "备注" };

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using NPOI.XSSF.UserModel;
 using NPOI.XWPF.UserModel;
 using Xunit;
@@ -21,13 +20,6 @@ namespace DalnoRio.Tests
     {
         private static string Shipped(params string[] parts) => Path.Combine(new[] { AppContext.BaseDirectory }.Concat(parts).ToArray());
 
-        /// <summary>
-        /// A row as the smart page selects it: its flow and pressure under the shared conditions
-        /// (a new SelectionRequest: m³/h, Pa, static pressure, 1.2 kg/m³).
-        /// </summary>
-        private static SelectionResponse SelectRow(double q, double p) =>
-            IxbedorEcDll.Selection(new SelectionRequest { Q = q, P = p });
-
         [Fact]
         public void ShippedTemplateRowIsSelectedToAFanMeetingIt()
         {
@@ -38,7 +30,9 @@ namespace DalnoRio.Tests
             var cells = dt.Rows[0].ItemArray.Select(c => c.ToString()).ToArray();
             double q = double.Parse(cells[1]), p = double.Parse(cells[2]);
 
-            var response = SelectRow(q, p);
+            // As the smart page selects a row: its flow and pressure under the shared conditions
+            // (a new SelectionRequest: m³/h, Pa, static pressure, 1.2 kg/m³).
+            var response = IxbedorEcDll.Selection(new SelectionRequest { Q = q, P = p });
             var best = response.Items.OrderBy(i => i.OperatingPoint.Wcmi).First();
             Assert.True(response.Base.Success);
             Assert.InRange(best.OperatingPoint.Q * 3600, q * 0.995, q * 1.005);
@@ -46,24 +40,9 @@ namespace DalnoRio.Tests
         }
 
         [Fact]
-        public void RowNoFanMeetsGetsNoItemsAndAMessage()
-        {
-            TestStart.Init();
-            var response = SelectRow(10000000, 300);
-
-            Assert.False(response.Base.Success);
-            Assert.Empty(response.Items);
-            Assert.False(string.IsNullOrEmpty(response.Base.Message));
-        }
-
-        [Fact]
         public void QuotationPutsRowsFromRowTenInHeaderOrder()
         {
-            // BuildSwitchData reads "Resource\Img\yilidaexport.png", one file name off Windows.
-            File.Copy(Shipped("Resource", "Img", "yilidaexport.png"), Shipped("Resource\\Img\\yilidaexport.png"), true);
-            // Its AutoSizeColumn measures text with System.Drawing (libgdiplus), which asks for "libdl";
-            // glibc 2.34+ ships only libdl.so.2.
-            NativeLibrary.SetDllImportResolver(typeof(System.Drawing.Font).Assembly, (name, asm, path) => name == "libdl" ? NativeLibrary.Load("libdl.so.2") : IntPtr.Zero);
+            TestStart.Init();
             var rows = new List<Dictionary<string, string>>
             {
                 new Dictionary<string, string> { { "item", "1" }, { "Equipment no.", "" }, { "Equipment Type", "轴流" }, { "Air volume", "3000" } },

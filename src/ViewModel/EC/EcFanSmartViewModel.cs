@@ -48,16 +48,10 @@ namespace DalnoRio.ViewModel.EC
             });
         }
 
-        private SelectionRequest selectionFanRequestModel = new SelectionRequest();
-
         /// <summary>
         /// The air conditions, units and pressure type shared by every row.
         /// </summary>
-        public SelectionRequest SelectionFanRequestModel
-        {
-            get => selectionFanRequestModel;
-            set => Set(ref selectionFanRequestModel, value ?? new SelectionRequest());
-        }
+        public SelectionRequest SelectionFanRequestModel { get; } = new SelectionRequest();
 
         public RelayCommand SelectionCommand => new RelayCommand(Selection);
 
@@ -115,7 +109,7 @@ namespace DalnoRio.ViewModel.EC
                     Altitude = SelectionFanRequestModel.Altitude,
                     Temperature = SelectionFanRequestModel.Temperature,
                 });
-                var best = response?.Items?.OrderBy(p => p.OperatingPoint.Wcmi).FirstOrDefault();
+                var best = response.Items.OrderBy(p => p.OperatingPoint.Wcmi).FirstOrDefault();
                 row.FanName = best?.Model.Name;
                 row.FanQ = best == null ? null : Math.Round(best.OperatingPoint.Q * 3600, 2).ToString("F0");
                 row.FanPs = best?.OperatingPoint.Ps.ToString("F1");
@@ -124,7 +118,7 @@ namespace DalnoRio.ViewModel.EC
                 row.FanNscmi = best?.OperatingPoint.nscmi.ToString("F1");
                 row.FanN = best?.OperatingPoint.N ?? 0;
                 row.Message = best != null ? null
-                    : string.IsNullOrEmpty(response?.Base?.Message) ? Lang.ReminOfNoFanSelectionResult : response.Base.Message;
+                    : string.IsNullOrEmpty(response.Base.Message) ? Lang.ReminOfNoFanSelectionResult : response.Base.Message;
             }
             // A new list makes the grid read the rows again.
             DataList = new List<EcSmartRowModel>(DataList);

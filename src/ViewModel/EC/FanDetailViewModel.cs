@@ -20,17 +20,12 @@ namespace DalnoRio.ViewModel.EC
     {
         public FanDetailViewModel()
         {
-            Messenger.Default.Register<SelectionRequest>(this, MessageToken.EcSelectionResultChanged, p => request = p);
-            Messenger.Default.Register<FanDisplayModel>(this, MessageToken.EcSelectionFanModel, fan =>
-            {
-                CurrFan = fan;
-                ResetOperationPoint();
-            });
+            Messenger.Default.Register<FanDisplayModel>(this, MessageToken.EcSelectionFanModel, ShowFan);
+            Messenger.Default.Register<bool>(this, MessageToken.EcFanSelectionReset, p => ShowFan(null));
             Messenger.Default.Register<bool>(this, MessageToken.EcDetailPQImageSizeChanged, p => DrawPQ());
             Messenger.Default.Register<bool>(this, MessageToken.EcDetailIQImageSizeChanged, p => DrawIQ());
         }
 
-        private SelectionRequest request;
         private TestPoint operatingPoint;
 
         public int PQWidth { get; set; }
@@ -48,7 +43,7 @@ namespace DalnoRio.ViewModel.EC
         public FanDisplayModel CurrFan
         {
             get => currFan;
-            set => Set(ref currFan, value);
+            private set => Set(ref currFan, value);
         }
 
         private string operatingPointText;
@@ -84,24 +79,21 @@ namespace DalnoRio.ViewModel.EC
         /// </summary>
         public void ChangeOperationPoint(double q, double ps)
         {
-            var model = CurrFan?.SelectionItem?.Model;
-            if (model == null) return;
+            if (operatingPoint == null) return;
             var response = IxbedorEcDll.Selection(new SelectionRequest
             {
-                ModelName = model.Name,
+                ModelName = CurrFan.Name,
                 Q = q,
                 QUnit = ConstDefine.MhUnit,
                 P = ps,
                 PsOrPtUnit = "Pa",
                 PressureType = "Ps",
-                Density = request?.Density ?? 1.2,
-                Altitude = request?.Altitude ?? 0,
-                Temperature = request?.Temperature ?? 20
+                Density = double.Parse(CurrFan.Density)
             });
-            var item = response?.Items?.FirstOrDefault();
+            var item = response.Items.FirstOrDefault();
             if (item == null)
             {
-                Growl.Warning(new GrowlInfo { Message = response?.Base?.Message, WaitTime = 1 });
+                Growl.Warning(new GrowlInfo { Message = response.Base.Message, WaitTime = 1 });
                 return;
             }
             SetOperationPoint(item.OperatingPoint);
@@ -115,6 +107,12 @@ namespace DalnoRio.ViewModel.EC
             SetOperationPoint(CurrFan?.SelectionItem?.OperatingPoint);
         }
 
+        private void ShowFan(FanDisplayModel fan)
+        {
+            CurrFan = fan;
+            ResetOperationPoint();
+        }
+
         private void SetOperationPoint(TestPoint point)
         {
             operatingPoint = point;
@@ -125,33 +123,19 @@ namespace DalnoRio.ViewModel.EC
 
         private void DrawPQ()
         {
-            var (response, image) = DrawCurve("PQ", PQWidth, PQHeight);
-            if (image == null) return;
-            ECCurveContext = response;
-            PQImage = image;
+            (ECCurveContext, PQImage) = Draw("PQ", PQWidth, PQHeight);
         }
 
         private void DrawIQ()
         {
-            var (_, image) = DrawCurve("IQ", IQWidth, IQHeight);
-            if (image != null) IQImage = image;
+            IQImage = Draw("IQ", IQWidth, IQHeight).Item2;
         }
 
-        private (ECDrawCurveResponse, ImageSource) DrawCurve(string curveType, int width, int height)
+        private (ECDrawCurveResponse, ImageSource) Draw(string curveType, int width, int height)
         {
-            var model = CurrFan?.SelectionItem?.Model;
-            if (model == null || operatingPoint == null || width <= 0 || height <= 0) return (null, null);
-            var (response, stream) = IxbedorEcDll.DrawCurve(new DrawCurveRequest
-            {
-                Width = width,
-                Height = height,
-                ModelName = model.Name,
-                CurveType = curveType,
-                Q = operatingPoint.Q,
-                P = operatingPoint.Ps,
-                Density = request?.Density ?? 1.2
-            });
-            return (response, response.Base.Success ? SingleFanViewModel.ToImage(stream) : null);
+            if (operatingPoint == null) return (null, null);
+            var (response, stream) = SingleFanViewModel.DrawCurve(CurrFan, operatingPoint, curveType, width, height);
+            return (response, SingleFanViewModel.ToImage(stream));
         }
     }
 }

@@ -3,15 +3,10 @@ using GalaSoft.MvvmLight.Messaging;
 using HandyControl.Controls;
 using HandyControl.Data;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Serialization;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Media;
-using DalnoRio.Dll;
-using DalnoRio.Dll.Model;
 using DalnoRio.Model;
 using DalnoRio.Properties.Langs;
 using DalnoRio.Tools;
@@ -26,8 +21,6 @@ namespace DalnoRio.ViewModel.EC
     {
         private const int PQWidth = 600;
         private const int PQHeight = 400;
-
-        private static readonly JsonSerializerSettings ProjectJsonSettings = new JsonSerializerSettings { ContractResolver = new NoBrushContractResolver() };
 
         public FanResultViewModel() : base()
         {
@@ -56,7 +49,7 @@ namespace DalnoRio.ViewModel.EC
 
         public RelayCommand SaveProjectCommand => new RelayCommand(() =>
         {
-            var data = JsonConvert.SerializeObject(new SaveProjectFile { EcFanSelectionResult = DataList }, ProjectJsonSettings);
+            var data = JsonConvert.SerializeObject(new SaveProjectFile { EcFanSelectionResult = DataList }, SaveProjectFile.JsonSettings);
             if (FileHelper.SaveFileDta("EC", data))
                 Growl.Info(new GrowlInfo { Message = Lang.SaveSuccess, WaitTime = 1 });
         });
@@ -65,7 +58,7 @@ namespace DalnoRio.ViewModel.EC
         {
             var data = FileHelper.OpenFileDta();
             if (string.IsNullOrEmpty(data)) return;
-            var project = JsonConvert.DeserializeObject<SaveProjectFile>(data, ProjectJsonSettings);
+            var project = JsonConvert.DeserializeObject<SaveProjectFile>(data, SaveProjectFile.JsonSettings);
             if (project?.EcFanSelectionResult == null) return;
             DataList = project.EcFanSelectionResult;
             IsAllChecked = DataList.Any() && DataList.All(p => p.Checked);
@@ -76,7 +69,7 @@ namespace DalnoRio.ViewModel.EC
         /// </summary>
         private void AddFan(FanDisplayModel fan)
         {
-            if (fan?.SelectionItem == null || DataList.Any(p => p.Name == fan.Name && p.Q == fan.Q && p.Ps == fan.Ps)) return;
+            if (DataList.Any(p => p.Name == fan.Name && p.Q == fan.Q && p.Ps == fan.Ps)) return;
             DataList = DataList.Append(fan).ToList();
             IsAllChecked = DataList.All(p => p.Checked);
         }
@@ -157,25 +150,15 @@ namespace DalnoRio.ViewModel.EC
         /// </summary>
         private void TechnicalReport(FanDisplayModel fan)
         {
-            if (fan?.SelectionItem == null) return;
             var sfd = new System.Windows.Forms.SaveFileDialog();
             sfd.FileName = fan.Name + ".docx";
             sfd.Filter = "Word Files (*.docx)|*.docx";
             if (sfd.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
 
-            var (curve, picture) = IxbedorEcDll.DrawCurve(new DrawCurveRequest
-            {
-                Width = PQWidth,
-                Height = PQHeight,
-                ModelName = fan.Name,
-                CurveType = "PQ",
-                Q = fan.SelectionItem.OperatingPoint.Q,
-                P = fan.SelectionItem.OperatingPoint.Ps,
-                Density = double.Parse(fan.Density),
-            });
+            var (curve, picture) = SingleFanViewModel.DrawCurve(fan, fan.SelectionItem.OperatingPoint, "PQ", PQWidth, PQHeight);
             if (picture == null)
             {
-                Growl.Error(new GrowlInfo { Message = curve?.Base?.Message, WaitTime = 2 });
+                Growl.Error(new GrowlInfo { Message = curve.Base.Message, WaitTime = 2 });
                 return;
             }
 
@@ -213,18 +196,5 @@ namespace DalnoRio.ViewModel.EC
             { "Altitude", fan.Altitude },
             { "Temperature", fan.Temperature },
         };
-
-        /// <summary>
-        /// WPF brushes cannot be read back from JSON, so the project file leaves them out.
-        /// </summary>
-        private class NoBrushContractResolver : DefaultContractResolver
-        {
-            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
-            {
-                var property = base.CreateProperty(member, memberSerialization);
-                property.Ignored |= typeof(Brush).IsAssignableFrom(property.PropertyType);
-                return property;
-            }
-        }
     }
 }

@@ -14,35 +14,36 @@ namespace DalnoRio.ViewModel.EC
     /// </summary>
     public class InputParamViewModel : ViewModelBase
     {
+        private List<EcFanSeries> seriesList;
+
         /// <summary>
-        /// Built anew on each read, i.e. each time the filter window opens.
+        /// Built anew on each read, i.e. each time the filter window opens, from the series the
+        /// library reports for each model (OtherParams["Series"]).
         /// </summary>
-        public List<EcFanSeries> SeriesList => LoadSeries();
-
-        private List<EcFanSeries> seriesList = new List<EcFanSeries>();
-
-        private List<EcFanSeries> LoadSeries()
+        public List<EcFanSeries> SeriesList
         {
-            var request = ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel;
-            var chosen = request.SeriesName.Split(',', StringSplitOptions.RemoveEmptyEntries);
-            // The same request without a series filter; a model is named after its series
-            // ("ECB-250" is of the series "ECB").
-            var unfiltered = JsonConvert.DeserializeObject<SelectionRequest>(JsonConvert.SerializeObject(request));
-            unfiltered.SeriesName = "";
-            unfiltered.ModelName = null;
-            var response = IxbedorEcDll.Selection(unfiltered);
-            seriesList = (response?.Items ?? new List<SelectionItem>())
-                .Select(p => p.Model.Name.Split('-')[0])
-                .Distinct()
-                .Select(p => new EcFanSeries(p, chosen.Contains(p), SeriesChecked))
-                .ToList();
-            return seriesList;
+            get
+            {
+                var request = ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel;
+                var chosen = request.SeriesName.Split(',', StringSplitOptions.RemoveEmptyEntries);
+                // The same request without a series filter.
+                var unfiltered = JsonConvert.DeserializeObject<SelectionRequest>(JsonConvert.SerializeObject(request));
+                unfiltered.SeriesName = "";
+                seriesList = IxbedorEcDll.Selection(unfiltered).Items
+                    .Select(p => p.Model.OtherParams["Series"])
+                    .Distinct()
+                    .Select(p => new EcFanSeries(p, chosen.Contains(p), SeriesChecked))
+                    .ToList();
+                return seriesList;
+            }
         }
 
         private void SeriesChecked()
         {
-            ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel.SeriesName =
-                string.Join(",", seriesList.Where(p => p.IsSelected).Select(p => p.Name));
+            var rightContent = ViewModelLocator.Instance.ECRightContent;
+            rightContent.SelectionFanRequestModel.SeriesName = string.Join(",", seriesList.Where(p => p.IsSelected).Select(p => p.Name));
+            // The request does not notify, so the panel showing its series is told here.
+            rightContent.RaisePropertyChanged(nameof(RightContentViewModel.SelectionFanRequestModel));
         }
     }
 

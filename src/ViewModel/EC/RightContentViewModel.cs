@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -34,7 +33,7 @@ namespace DalnoRio.ViewModel.EC
         public SelectionRequest SelectionFanRequestModel
         {
             get => selectionFanRequestModel;
-            set => Set(ref selectionFanRequestModel, value ?? new SelectionRequest());
+            set => Set(ref selectionFanRequestModel, value);
         }
 
         private FanDisplayModel ecSelectionFanModel;
@@ -63,8 +62,8 @@ namespace DalnoRio.ViewModel.EC
         private void Selection()
         {
             var response = IxbedorEcDll.Selection(SelectionFanRequestModel);
-            GlobalData.Instance.EcFanCurrSelectionItemResult = response?.Items ?? new List<SelectionItem>();
-            if (response?.Base != null && !response.Base.Success)
+            GlobalData.Instance.EcFanCurrSelectionItemResult = response.Items;
+            if (!response.Base.Success)
                 GlobalData.Instance.Logger.Info($"EC_Selection: {response.Base.Message}");
             Messenger.Default.Send(SelectionFanRequestModel, MessageToken.EcSelectionResultChanged);
         }
@@ -72,7 +71,7 @@ namespace DalnoRio.ViewModel.EC
         private void SelectionFanChanged(FanDisplayModel fan)
         {
             EcSelectionFanModel = fan;
-            if (fan?.SelectionItem?.Model == null) return;
+            if (fan.SelectionItem == null) return;
             var model = fan.SelectionItem.Model;
             fan.FanInstallImage = DrawPicture(new OutlineDraw
             {
@@ -80,7 +79,7 @@ namespace DalnoRio.ViewModel.EC
                 ImpellerDiameter = model.ImpellerDiameter,
                 PanelWidth = model.PanelWidth,
             });
-            if (fan.IsWall && fan.FanHorizontalCount > 0 && fan.FanVerticalCount > 0)
+            if (fan.IsWall)
             {
                 fan.WallInstallLayoutImageUrl = DrawPicture(new OutlineDraw
                 {

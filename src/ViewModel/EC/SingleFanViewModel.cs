@@ -20,27 +20,13 @@ namespace DalnoRio.ViewModel.EC
     {
         public SingleFanViewModel()
         {
-            NoiseSeries = new SeriesCollection { new ColumnSeries { Title = Lang.InSWL, Values = NoiseValues } };
-            Messenger.Default.Register<SelectionRequest>(this, MessageToken.EcSelectionResultChanged, p => request = p);
-            Messenger.Default.Register<FanDisplayModel>(this, MessageToken.EcSelectionFanModel, fan =>
-            {
-                currFan = fan;
-                DrawPQ();
-                DrawMix();
-                SetNoise();
-            });
-            Messenger.Default.Register<bool>(this, MessageToken.EcPQImageSizeChanged, p => DrawPQ());
-            Messenger.Default.Register<bool>(this, MessageToken.EcMixImageSizeChanged, p => DrawMix());
-            Messenger.Default.Register<bool>(this, MessageToken.EcFanSelectionReset, p =>
-            {
-                currFan = null;
-                PQImage = null;
-                MixImage = null;
-                SetNoise();
-            });
+            NoiseSeries = new SeriesCollection { new ColumnSeries { Title = Lang.InSWL, Values = noiseValues } };
+            Messenger.Default.Register<FanDisplayModel>(this, MessageToken.EcSelectionFanModel, ShowFan);
+            Messenger.Default.Register<bool>(this, MessageToken.EcPQImageSizeChanged, p => PQImage = Draw("PQ", PQWidth, PQHeight));
+            Messenger.Default.Register<bool>(this, MessageToken.EcMixImageSizeChanged, p => MixImage = Draw("Mix", MixWidth, MixHeight));
+            Messenger.Default.Register<bool>(this, MessageToken.EcFanSelectionReset, p => ShowFan(null));
         }
 
-        private SelectionRequest request;
         private FanDisplayModel currFan;
 
         /// <summary>
@@ -71,55 +57,54 @@ namespace DalnoRio.ViewModel.EC
         /// <summary>
         /// Inlet sound power of the operating point in the eight octave bands, 63 Hz to 8 kHz.
         /// </summary>
-        public ChartValues<double> NoiseValues { get; } = new ChartValues<double>();
+        private readonly ChartValues<double> noiseValues = new ChartValues<double>();
 
         public SeriesCollection NoiseSeries { get; }
 
         public string[] NoiseLabels { get; } = { "63", "125", "250", "500", "1000", "2000", "4000", "8000" };
 
-        private void DrawPQ()
+        /// <summary>
+        /// Shows the chosen row (none clears the pictures and the bands).
+        /// </summary>
+        private void ShowFan(FanDisplayModel fan)
         {
-            var image = DrawCurve("PQ", PQWidth, PQHeight);
-            if (image != null) PQImage = image;
+            currFan = fan;
+            PQImage = Draw("PQ", PQWidth, PQHeight);
+            MixImage = Draw("Mix", MixWidth, MixHeight);
+            noiseValues.Clear();
+            var swl = fan?.SelectionItem?.OperatingPoint.In_SWL;
+            if (swl == null) return;
+            foreach (var value in new[] { swl.Hz63, swl.Hz125, swl.Hz250, swl.Hz500, swl.Hz1000, swl.Hz2000, swl.Hz4000, swl.Hz8000 })
+                noiseValues.Add(value);
         }
 
-        private void DrawMix()
-        {
-            var image = DrawCurve("Mix", MixWidth, MixHeight);
-            if (image != null) MixImage = image;
-        }
+        private ImageSource Draw(string curveType, int width, int height) =>
+            currFan?.SelectionItem == null ? null : ToImage(DrawCurve(currFan, currFan.SelectionItem.OperatingPoint, curveType, width, height).Item2);
 
-        private ImageSource DrawCurve(string curveType, int width, int height)
+        /// <summary>
+        /// The curve picture of the row's fan at the operating point (Q m³/s, Ps Pa) and the
+        /// row's air density.
+        /// </summary>
+        public static (ECDrawCurveResponse, Stream) DrawCurve(FanDisplayModel fan, TestPoint point, string curveType, int width, int height)
         {
-            var item = currFan?.SelectionItem;
-            if (item == null || width <= 0 || height <= 0) return null;
-            var (response, stream) = IxbedorEcDll.DrawCurve(new DrawCurveRequest
+            return IxbedorEcDll.DrawCurve(new DrawCurveRequest
             {
                 Width = width,
                 Height = height,
-                ModelName = item.Model.Name,
+                ModelName = fan.Name,
                 CurveType = curveType,
-                Q = item.OperatingPoint.Q,
-                P = item.OperatingPoint.Ps,
-                Density = request?.Density ?? 1.2
+                Q = point.Q,
+                P = point.Ps,
+                Density = double.Parse(fan.Density)
             });
-            return response.Base.Success ? ToImage(stream) : null;
-        }
-
-        private void SetNoise()
-        {
-            NoiseValues.Clear();
-            var swl = currFan?.SelectionItem?.OperatingPoint?.In_SWL;
-            if (swl == null) return;
-            foreach (var value in new[] { swl.Hz63, swl.Hz125, swl.Hz250, swl.Hz500, swl.Hz1000, swl.Hz2000, swl.Hz4000, swl.Hz8000 })
-                NoiseValues.Add(value);
         }
 
         /// <summary>
-        /// A frozen picture read fully from the PNG stream.
+        /// A frozen picture read fully from the PNG stream; none when nothing was drawn.
         /// </summary>
         public static ImageSource ToImage(Stream stream)
         {
+            if (stream == null) return null;
             var bitmap = new BitmapImage();
             bitmap.BeginInit();
             bitmap.CacheOption = BitmapCacheOption.OnLoad;

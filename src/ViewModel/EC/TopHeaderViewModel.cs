@@ -1,53 +1,18 @@
-using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
-using GalaSoft.MvvmLight.Messaging;
-using System.Windows.Data;
-using System.Windows.Media;
 using DalnoRio.Dll.Model;
-using DalnoRio.Tools;
 
 namespace DalnoRio.ViewModel.EC
 {
     /// <summary>
-    /// Backs the EC page header: marks the current page and switches among the EC pages and back
-    /// to the start page.
+    /// Backs the EC page header.
     /// </summary>
-    public class TopHeaderViewModel : ViewModelBase
+    public class TopHeaderViewModel : PageHeaderViewModel
     {
-        private string currPage;
-
-        public TopHeaderViewModel()
+        public TopHeaderViewModel() : base(MessageToken.SettingEcCurrPage)
         {
-            Messenger.Default.Register<string>(this, MessageToken.SettingEcCurrPage, page => CurrPage = page);
         }
 
-        /// <summary>
-        /// Name of the page shown, e.g. "UserControl.EC.SingleFan".
-        /// </summary>
-        public string CurrPage
+        protected override void ShowPage(string page)
         {
-            get => currPage;
-            set
-            {
-                if (Set(ref currPage, value))
-                    RaisePropertyChanged(Binding.IndexerName);
-            }
-        }
-
-        /// <summary>
-        /// Background of the header button of the given page: the current page's is marked.
-        /// </summary>
-        public Brush this[string page] => page == CurrPage ? ColorConstDefine.EcCurrPageBackGroundColor : Brushes.White;
-
-        public RelayCommand<string> ShowPageCmd => new RelayCommand<string>(ShowPage);
-
-        private void ShowPage(string page)
-        {
-            object content = AssemblyHelper.CreateInternalInstance(page);
-            Messenger.Default.Send(content, MessageToken.LoadShowContent);
-            if (page == "UserControl.Main.StartPage")
-                return;
-
             // The single fan and fan wall pages share the EC request; each starts in its own mode.
             if (page == "UserControl.EC.SingleFan" || page == "UserControl.EC.FanWall")
             {
@@ -56,7 +21,7 @@ namespace DalnoRio.ViewModel.EC
                     IsWall = page == "UserControl.EC.FanWall",
                 };
             }
-            Messenger.Default.Send(page, MessageToken.SettingEcCurrPage);
+            base.ShowPage(page);
         }
     }
 }

@@ -19,12 +19,13 @@ namespace DalnoRio.ViewModel.Main
         {
             if (fanScoutType == "EC")
             {
-                object page = AssemblyHelper.CreateInternalInstance("UserControl.EC.SingleFan");
-                Messenger.Default.Send(page, MessageToken.LoadShowContent);
+                // The request is set first, so the page that loads with it starts in single-fan mode.
                 ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel = new SelectionRequest
                 {
                     IsWall = false,
                 };
+                object page = AssemblyHelper.CreateInternalInstance("UserControl.EC.SingleFan");
+                Messenger.Default.Send(page, MessageToken.LoadShowContent);
                 Messenger.Default.Send("UserControl.EC.SingleFan", MessageToken.SettingEcCurrPage);
             }
             else if (fanScoutType == "Air")
