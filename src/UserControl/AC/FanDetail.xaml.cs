@@ -163,7 +163,7 @@ namespace DalnoRio.UserControl.AC
 
         private void viewDxfFile_Click(object sender, RoutedEventArgs e)
         {
-
+            ViewModelLocator.Instance.ACFanSelection.OpenDxfFile();
         }
 
         private void OutlineImg_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -146,6 +146,13 @@ namespace DalnoRio.UserControl.AC
 
         private void MotorBrand_Checked(object sender, RoutedEventArgs e)
         {
+            // The checked brand or type is marked from the sender, so listeners see it whether or
+            // not the IsChecked binding has written it back yet.
+            switch ((sender as FrameworkElement)?.DataContext)
+            {
+                case ACMotorBrandGroupModel brand: brand.Checked = true; break;
+                case ACMotorAccessortItemGroupModel type: type.IsCheckedType = true; break;
+            }
             // Sends an empty payload, so listeners read the chosen brand from their own state.
             Messenger.Default.Send<string>("", MessageToken.AcSelectionMotorBrandChanged);
         }

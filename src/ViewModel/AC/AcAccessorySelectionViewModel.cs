@@ -13,9 +13,9 @@ using DalnoRio.Properties.Langs;
 namespace DalnoRio.ViewModel.AC
 {
     /// <summary>
-    /// The accessory page of the current AC fan: its motor type, brand and spec (a choice goes out
-    /// as the right content's motor messages), and the belt pulley sets for the user's fan speed,
-    /// belt speed and centre distance.
+    /// The accessories of the current AC fan: its motor types, brands and specs (shown and chosen
+    /// in the right content), and the belt pulley sets for the user's fan speed, belt speed and
+    /// centre distance.
     /// </summary>
     public class AcAccessorySelectionViewModel : ViewModelBase
     {
@@ -48,28 +48,6 @@ namespace DalnoRio.ViewModel.AC
         {
             get => motorAccessoryItems;
             set => Set(ref motorAccessoryItems, value);
-        }
-
-        /// <summary>
-        /// A motor type or brand was chosen: the right content recomputes outline and weight.
-        /// </summary>
-        public RelayCommand MotorBrandCommand => new RelayCommand(() => Messenger.Default.Send<string>("", MessageToken.AcSelectionMotorBrandChanged));
-
-        /// <summary>
-        /// Set by a brand's spec box (the chosen spec): when the spec is new to the checked brand,
-        /// the brand takes it and its motor name goes out as the motor name box sends it.
-        /// </summary>
-        public string ChangedMotorSpec
-        {
-            get => null;
-            set
-            {
-                var brand = MotorAccessoryItems?.FirstOrDefault(p => p.IsCheckedType)?.Brands?.FirstOrDefault(p => p.Checked);
-                if (brand == null || value == null || brand.CurrSpecsName == value || !brand.SpecsName.Contains(value))
-                    return;
-                brand.CurrSpecsName = value;
-                Messenger.Default.Send(brand.CurrMotorName, MessageToken.AcSelectionMotorNameChanged);
-            }
         }
 
         private BeltPulleySelectionRequestModel beltPulleyRequestModel = new BeltPulleySelectionRequestModel();
@@ -122,7 +100,7 @@ namespace DalnoRio.ViewModel.AC
                 return;
             }
             var fan = CurrFan.SelectionFanItem.AcSelectionFanItem;
-            var brand = MotorAccessoryItems?.FirstOrDefault(p => p.IsCheckedType)?.Brands?.FirstOrDefault(p => p.Checked) ?? CurrFan.ACMotorBrandGroupModel;
+            var brand = CurrFan.ACMotorBrandGroupModel;
             var request = BeltPulleyRequestModel;
             request.SeriesName = fan.SeriesName;
             request.SubType = fan.SubType;

@@ -13,10 +13,6 @@ namespace DalnoRio.ViewModel.AC
     /// </summary>
     public class AcFanDataListViewModel : ViewModelFanBase<ACFanDisplayModel>
     {
-        public AcFanDataListViewModel() : base()
-        {
-        }
-
         private ACFanDisplayModel selectedItem;
 
         public ACFanDisplayModel SelectedItem
@@ -32,46 +28,54 @@ namespace DalnoRio.ViewModel.AC
         public RelayCommand<ACFanDisplayModel> RowSelectionCommand => new RelayCommand<ACFanDisplayModel>(row => SelectedItem = row);
 
         /// <summary>
-        /// Builds the rows of a selection result: position index, the config's colours by
-        /// position (the last one from the sixteenth row on, as the EC list), the fan's values and
-        /// its default assembled weight; the first row is checked and becomes the current fan.
+        /// Builds the rows of a selection result with their default assembled weight; the first
+        /// row is checked and becomes the current fan.
         /// </summary>
         public void SelectionResultChanged(ACFanSelectionRequestModel request, List<AcSelectionResultItem> items)
         {
             var temp = new List<ACFanDisplayModel>();
-            int i = 0;
             foreach (var item in items)
             {
-                i++;
-                var fan = item.AcSelectionFanItem;
-                var row = new ACFanDisplayModel
-                {
-                    Index = i,
-                    ACFanSelectionRequestModel = request,
-                    SelectionFanItem = item,
-                    EquipmentNo = request.EquipmentNo,
-                    FullName = fan.FullName,
-                    RecommendPower = fan.RecommendPower,
-                    NameSolidColor = (i - 1) > 14 ? GlobalData.Instance.Config.SolidColorBrushs.Last() : GlobalData.Instance.Config.SolidColorBrushs[i - 1],
-                    LineColor = (i - 1) > 14 ? GlobalData.Instance.Config.GlobalRgbColors.Last() : GlobalData.Instance.Config.GlobalRgbColors[i - 1],
-                    AirVolume = fan.AirVolume,
-                    TotalPress = fan.TotalPressure,
-                    StaticPress = fan.StaticPressure,
-                    FanSpeed = fan.FanSpeed,
-                    TEFF = fan.TEFF,
-                    SEFF = fan.SEFF,
-                    FanNoise = fan.FanNoise,
-                    OutVelocity = fan.OutVelocity,
-                    InnerPower = fan.InnerPower,
-                    MotorPower = fan.MotorPower,
-                    Weight = fan.Weight,
-                    Checked = i == 1,
-                };
+                var row = CreateRow(temp.Count + 1, request, item, temp.Count == 0);
                 row.CaluActualWeight();
                 temp.Add(row);
             }
             DataList = temp;
             SelectedItem = temp.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// One result row (of the selection list or a smart run): position index, the config's
+        /// colours by position (the last one from the sixteenth row on, as the EC list), the
+        /// request and the fan's values.
+        /// </summary>
+        public static ACFanDisplayModel CreateRow(int index, ACFanSelectionRequestModel request, AcSelectionResultItem item, bool isChecked)
+        {
+            var fan = item.AcSelectionFanItem;
+            var config = GlobalData.Instance.Config;
+            return new ACFanDisplayModel
+            {
+                Index = index,
+                ACFanSelectionRequestModel = request,
+                SelectionFanItem = item,
+                EquipmentNo = request.EquipmentNo,
+                FullName = fan.FullName,
+                RecommendPower = fan.RecommendPower,
+                NameSolidColor = index > 15 ? config.SolidColorBrushs.Last() : config.SolidColorBrushs[index - 1],
+                LineColor = index > 15 ? config.GlobalRgbColors.Last() : config.GlobalRgbColors[index - 1],
+                AirVolume = fan.AirVolume,
+                TotalPress = fan.TotalPressure,
+                StaticPress = fan.StaticPressure,
+                FanSpeed = fan.FanSpeed,
+                TEFF = fan.TEFF,
+                SEFF = fan.SEFF,
+                FanNoise = fan.FanNoise,
+                OutVelocity = fan.OutVelocity,
+                InnerPower = fan.InnerPower,
+                MotorPower = fan.MotorPower,
+                Weight = fan.Weight,
+                Checked = isChecked,
+            };
         }
     }
 }

@@ -1,10 +1,12 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using LiveCharts;
+using LiveCharts.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Windows.Media;
 using DalnoRio.Model.AC;
+using DalnoRio.Properties.Langs;
 
 namespace DalnoRio.ViewModel.AC
 {
@@ -16,6 +18,7 @@ namespace DalnoRio.ViewModel.AC
     {
         public AcFanDetailViewModel()
         {
+            NoiseSeries = new SeriesCollection { new ColumnSeries { Title = Lang.Noise, Values = noiseValues } };
             Messenger.Default.Register<ACFanDisplayModel>(this, MessageToken.AcSelectionFanModel, fan =>
             {
                 currFan = fan;
@@ -52,13 +55,9 @@ namespace DalnoRio.ViewModel.AC
         /// <summary>
         /// Sound power of the fan in the eight octave bands, 63 Hz to 8 kHz.
         /// </summary>
-        private ChartValues<double> noiseValues = new ChartValues<double>();
+        private readonly ChartValues<double> noiseValues = new ChartValues<double>();
 
-        public ChartValues<double> NoiseValues
-        {
-            get => noiseValues;
-            set => Set(ref noiseValues, value);
-        }
+        public SeriesCollection NoiseSeries { get; }
 
         public string[] NoiseLabels { get; } = { "63", "125", "250", "500", "1000", "2000", "4000", "8000" };
 
@@ -80,12 +79,12 @@ namespace DalnoRio.ViewModel.AC
 
         private void SetNoise()
         {
+            noiseValues.Clear();
             var fan = currFan?.SelectionFanItem?.AcSelectionFanItem;
-            NoiseValues = fan == null ? new ChartValues<double>() : new ChartValues<double>
-            {
-                Convert.ToDouble(fan.dB_1), Convert.ToDouble(fan.dB_2), Convert.ToDouble(fan.dB_3), Convert.ToDouble(fan.dB_4),
-                Convert.ToDouble(fan.dB_5), Convert.ToDouble(fan.dB_6), Convert.ToDouble(fan.dB_7), Convert.ToDouble(fan.dB_8)
-            };
+            if (fan == null)
+                return;
+            foreach (var dB in new[] { fan.dB_1, fan.dB_2, fan.dB_3, fan.dB_4, fan.dB_5, fan.dB_6, fan.dB_7, fan.dB_8 })
+                noiseValues.Add(Convert.ToDouble(dB));
         }
     }
 }

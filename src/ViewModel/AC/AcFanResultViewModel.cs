@@ -153,7 +153,7 @@ namespace DalnoRio.ViewModel.AC
                 };
                 fans.Add(fanRow);
 
-                var motor = row.ACMotorBrandGroupModel ?? row.MotorAccessoryItems?.FirstOrDefault(p => p.IsCheckedType)?.Brands?.FirstOrDefault(p => p.Checked);
+                var motor = row.ACMotorBrandGroupModel;
                 var accessoryRows = (row.OtherAccessoryItemList ?? new List<ACOtherAccessoryItem>()).Select(p => (type: isCn ? p.TypeCnName : p.TypeEnName, p.Brand, p.Specs, p.Count)).ToList();
                 if (motor != null)
                     accessoryRows.Insert(0, (type: isCn ? motor.Specs?.FirstOrDefault()?.TypeCnName : motor.Specs?.FirstOrDefault()?.TypeEnName, motor.BrandName, motor.CurrSpecsName, "1"));
@@ -200,7 +200,7 @@ namespace DalnoRio.ViewModel.AC
                 file.AcEngineerFanSelectionResult = DataList;
             else
                 file.AcFanSelectionResult = DataList;
-            if (FileHelper.SaveFileDta("AcFanResult", JsonConvert.SerializeObject(file)))
+            if (FileHelper.SaveFileDta("AcFanResult", JsonConvert.SerializeObject(file, SaveProjectFile.JsonSettings)))
                 Growl.Info(new GrowlInfo { Message = Lang.SaveSuccess, WaitTime = 1 });
         }
 
@@ -212,7 +212,7 @@ namespace DalnoRio.ViewModel.AC
             var text = FileHelper.OpenFileDta();
             if (string.IsNullOrEmpty(text))
                 return;
-            var file = JsonConvert.DeserializeObject<SaveProjectFile>(text);
+            var file = JsonConvert.DeserializeObject<SaveProjectFile>(text, SaveProjectFile.JsonSettings);
             if (file?.AcFanSelectionResult != null)
             {
                 acResults.Clear();

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using DalnoRio.Data;
 using DalnoRio.Dll;
 using DalnoRio.Model.AC;
 using DalnoRio.Properties.Langs;
@@ -190,32 +189,8 @@ namespace DalnoRio.ViewModel.AC
                     InputPsOrPtValue = isPt ? request.DesignTPress : request.DesignSPress,
                 };
                 selectionRequest.ConvertParams();
-                var fan = item.AcSelectionFanItem;
-                int i = rows.Count + 1;
-                var row = new ACFanDisplayModel
-                {
-                    Index = i,
-                    EquipmentNo = request.EquipmentNo,
-                    Remark = request.Remark,
-                    ACFanSelectionRequestModel = selectionRequest,
-                    SelectionFanItem = item,
-                    FullName = fan.FullName,
-                    RecommendPower = fan.RecommendPower,
-                    NameSolidColor = (i - 1) > 14 ? GlobalData.Instance.Config.SolidColorBrushs.Last() : GlobalData.Instance.Config.SolidColorBrushs[i - 1],
-                    LineColor = (i - 1) > 14 ? GlobalData.Instance.Config.GlobalRgbColors.Last() : GlobalData.Instance.Config.GlobalRgbColors[i - 1],
-                    AirVolume = fan.AirVolume,
-                    TotalPress = fan.TotalPressure,
-                    StaticPress = fan.StaticPressure,
-                    FanSpeed = fan.FanSpeed,
-                    TEFF = fan.TEFF,
-                    SEFF = fan.SEFF,
-                    FanNoise = fan.FanNoise,
-                    OutVelocity = fan.OutVelocity,
-                    InnerPower = fan.InnerPower,
-                    MotorPower = fan.MotorPower,
-                    Weight = fan.Weight,
-                    Checked = true,
-                };
+                var row = AcFanDataListViewModel.CreateRow(rows.Count + 1, selectionRequest, item, true);
+                row.Remark = request.Remark;
                 row.SmartCaluActualWeight(b.HzDataType1);
                 rows.Add(row);
             }

@@ -31,13 +31,18 @@ namespace DalnoRio.ViewModel.AC
             });
             Messenger.Default.Register<bool>(this, MessageToken.RefreshAcSelectionRequestModel, p => Selection());
             Messenger.Default.Register<ACFanDisplayModel>(this, MessageToken.AcSelectionFanModel, CurrFanChanged);
-            Messenger.Default.Register<string>(this, MessageToken.AcSelectionMotorBrandChanged, p => ChangeOutline());
+            // A motor type or brand radio button was checked: only a brand other than the fan's
+            // motor changes anything.
+            Messenger.Default.Register<string>(this, MessageToken.AcSelectionMotorBrandChanged, p =>
+            {
+                if (currFan != null && CurrMotorBrand() != currFan.ACMotorBrandGroupModel)
+                    ChangeOutline();
+            });
+            // A brand's motor name box follows its spec; only the checked brand's name counts.
             Messenger.Default.Register<string>(this, MessageToken.AcSelectionMotorNameChanged, name =>
             {
-                var brand = CurrMotorBrand();
-                if (brand != null)
-                    brand.CurrMotorName = name;
-                ChangeOutline();
+                if (currFan != null && name == CurrMotorBrand()?.CurrMotorName)
+                    ChangeOutline();
             });
         }
 
@@ -153,14 +158,16 @@ namespace DalnoRio.ViewModel.AC
         }
 
         /// <summary>
-        /// Requests the current fan's outline for the chosen outlet, linkage and motor, recomputes
-        /// its assembled weight and renders the outline anew.
+        /// Keeps the checked motor brand as the current fan's motor, requests its outline for the
+        /// chosen outlet, linkage and motor, recomputes its assembled weight and renders the
+        /// outline anew.
         /// </summary>
         private void ChangeOutline()
         {
             if (currFan != null)
             {
                 var brand = CurrMotorBrand();
+                currFan.ACMotorBrandGroupModel = brand;
                 currFan.ACOutlineDimensionItem = IxbedorAcDll.GetOutlineDimension(new ACOutlineDimensionRequest
                 {
                     OutletCode = currFan.OutletModelInfoItem?.OutletCode ?? "",

@@ -67,14 +67,13 @@ namespace DalnoRio.ViewModel.Main
         }
 
         /// <summary>
-        /// Keeps the chosen item of every group on the fan and recomputes its weight with the
-        /// checked motor brand and the chosen linkage.
+        /// Keeps the chosen item of every group on the fan and recomputes its weight with its
+        /// motor and the chosen linkage.
         /// </summary>
         private void Recalculate()
         {
             currFan.OtherAccessoryItemList = OtherAccessoryItems.Select(g => g.ACOtherAccessoryItems.First(p => Name(p) == g.CurrItem)).ToList();
-            var brand = currFan.ConvertMotorAccessory().FirstOrDefault(p => p.IsCheckedType)?.Brands?.FirstOrDefault(p => p.Checked);
-            currFan.CaluActualWeight(brand, currFan.LinkModelInfoItem, OtherAccessoryItems);
+            currFan.CaluActualWeight(currFan.ACMotorBrandGroupModel, currFan.LinkModelInfoItem, OtherAccessoryItems);
         }
     }
 }
