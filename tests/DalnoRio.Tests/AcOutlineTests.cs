@@ -28,11 +28,11 @@ namespace DalnoRio.Tests
         }
 
         /// <summary>
-        /// A selected fan's outline dimension for its first outlet and linkage, as the AC right
-        /// content requests it. The outlet items are read as plain JSON, since ACOutletModelInfoItem
-        /// builds a WPF brush.
+        /// A selected fan and its outline dimension for its first outlet and linkage, as the AC
+        /// right content requests it. The outlet items are read as plain JSON, since
+        /// ACOutletModelInfoItem builds a WPF brush.
         /// </summary>
-        private static ACOutlineDimensionItem SelectedFanOutline()
+        private static (AcSelectionFanItem fan, ACOutlineDimensionItem dimension) SelectedFanOutline()
         {
             var request = new ACFanSelectionRequestModel { SeriesNames = IxbedorAcDll.LoadMenu().Series.Keys.First() };
             request.ConvertParams();
@@ -40,13 +40,13 @@ namespace DalnoRio.Tests
             var outlets = IxbedorDllInterface.Invoke<BaseRequest<ACOutletModeInfoRequest>, JObject>(IxbedorDllInterface.AC_GetOutletModeInfo,
                 new BaseRequest<ACOutletModeInfoRequest> { Parameters = new ACOutletModeInfoRequest { StructuralSchemeName = fan.StructuralSchemeName } });
             var outlet = outlets["Items"][0];
-            return IxbedorAcDll.GetOutlineDimension(new ACOutlineDimensionRequest
+            return (fan, IxbedorAcDll.GetOutlineDimension(new ACOutlineDimensionRequest
             {
                 OutletCode = (string)outlet["OutletCode"],
                 LinkageCode = (string)outlet["LinkageCode"],
                 MotorName = fan.MotorName,
                 FanModelPartNames = fan.FanModelPartNames,
-            });
+            }));
         }
 
         private static string Template(ACOutlineDimensionItem dimension)
@@ -57,8 +57,9 @@ namespace DalnoRio.Tests
         [Fact]
         public void SelectedFanOutlineFillsEveryPlaceholder()
         {
-            var dimension = SelectedFanOutline();
-            Assert.NotEmpty(dimension.FileName);
+            var (fan, dimension) = SelectedFanOutline();
+            Assert.True(File.Exists(Template(dimension)), dimension.FileName);
+            Assert.Equal(fan.MotorName, dimension.Parameters["M"]);
 
             var result = DxfConvertHelper.Convert(Template(dimension), dimension.Parameters, 800, 300);
 
@@ -71,7 +72,7 @@ namespace DalnoRio.Tests
         [Fact]
         public void RenderedOutlineHasRequestedSize()
         {
-            var dimension = SelectedFanOutline();
+            var (_, dimension) = SelectedFanOutline();
 
             var result = DxfConvertHelper.Convert(Template(dimension), dimension.Parameters, 640, 240, isShowDxf: false);
 

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using DalnoRio.Dll;
 using DalnoRio.Dll.Model;
 using DalnoRio.Model.AC;
 using DalnoRio.Properties.Langs;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace DalnoRio.Tests
@@ -70,30 +68,6 @@ namespace DalnoRio.Tests
 
             Assert.False(response.Base.Success);
             Assert.False(string.IsNullOrEmpty(response.Base.Message));
-        }
-
-        [Fact]
-        public void OutlineDimension_OfResultOutlet_FillsItsDrawing()
-        {
-            var fan = BeltFan();
-            // ACOutletModelInfoItem builds a WPF brush, so the outlets are read as plain JSON.
-            var outlets = IxbedorDllInterface.Invoke<BaseRequest<ACOutletModeInfoRequest>, JObject>(IxbedorDllInterface.AC_GetOutletModeInfo,
-                new BaseRequest<ACOutletModeInfoRequest> { Parameters = new ACOutletModeInfoRequest { StructuralSchemeName = fan.StructuralSchemeName } });
-            var outlet = outlets["Items"][0];
-
-            var outline = IxbedorAcDll.GetOutlineDimension(new ACOutlineDimensionRequest
-            {
-                OutletCode = (string)outlet["OutletCode"],
-                LinkageCode = (string)outlet["LinkageCode"],
-                FanModelPartNames = fan.FanModelPartNames,
-                MotorName = fan.MotorName,
-            });
-
-            string template = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resource", "Img", "dxf", outline.FileName));
-            var keys = Regex.Matches(template, @"\[(\w+)\]").Select(m => m.Groups[1].Value).Distinct().ToList();
-            Assert.NotEmpty(keys);
-            Assert.All(keys, k => Assert.True(outline.Parameters.ContainsKey(k), k));
-            Assert.Equal(fan.MotorName, outline.Parameters["M"]);
         }
 
         [Fact]

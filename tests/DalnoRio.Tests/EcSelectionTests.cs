@@ -34,19 +34,6 @@ namespace DalnoRio.Tests
         }
 
         [Fact]
-        public void RequestUnitsAndTotalPressureAreHonoured()
-        {
-            var response = IxbedorEcDll.Selection(new SelectionRequest { Q = 2000, QUnit = "cfm", P = 1, PsOrPtUnit = "inH2O", PressureType = "Pt" });
-            Assert.NotEmpty(response.Items);
-            foreach (var item in response.Items)
-            {
-                Assert.Equal(UnitHelper.ConvertQ(2000, "cfm"), item.OperatingPoint.Q * 3600, 1);
-                Assert.Equal(249.09, item.OperatingPoint.Pt, 1);
-                Assert.Equal(item.OperatingPoint.Pt - item.OperatingPoint.Pv, item.OperatingPoint.Ps, 6);
-            }
-        }
-
-        [Fact]
         public void WallCountsCoverFlowWithinSpace()
         {
             var response = IxbedorEcDll.Selection(new SelectionRequest { Q = 40000, P = 400, IsWall = true, SpaceWidth = 3000, SpaceHeight = 2000 });

@@ -186,7 +186,7 @@ namespace DalnoRio.Tools.Report
             {
                 rows.AddRange(new List<(string, string)>
                 {
-                    (Lang.AcReportMotorSpeed, belt.MotorSpeedDisplayAndUnit),
+                    (Lang.AcReportMotorSpeed, belt.ActualFanSpeedDisplayAndUnit),
                     (Lang.AcMotorPulley, belt.MotorDiamDisplayAndUnit + " " + belt.MotorConeSleeve),
                     (Lang.FanPulley, belt.FanDiamDisplayAndUnit + " " + belt.FanConeSleeve),
                     (Lang.Belt, belt.BeltType + " × " + belt.BeltCount),

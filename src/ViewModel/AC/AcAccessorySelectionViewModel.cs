@@ -14,8 +14,8 @@ namespace DalnoRio.ViewModel.AC
 {
     /// <summary>
     /// The accessories of the current AC fan: its motor types, brands and specs (shown and chosen
-    /// in the right content), and the belt pulley sets for the user's fan speed, belt speed and
-    /// centre distance.
+    /// in the right content), and the belt pulley sets for the user's allowed fan speed difference,
+    /// belt speed and centre distance.
     /// </summary>
     public class AcAccessorySelectionViewModel : ViewModelBase
     {
@@ -27,7 +27,6 @@ namespace DalnoRio.ViewModel.AC
                 MotorAccessoryItems = fan?.ConvertMotorAccessory();
                 BeltPulleyRequestModel = new BeltPulleySelectionRequestModel
                 {
-                    FanSpedRt_User = fan?.SelectionFanItem.AcSelectionFanItem.FanSpeed,
                     CenterDistance = fan?.SelectionFanItem.AcSelectionFanItem.DefaultCenterDistance ?? "250",
                 };
                 BeltPulleyItems = fan?.BeltPulleySelectionItem == null ? new List<BeltPulleySelectionItem>() : new List<BeltPulleySelectionItem> { fan.BeltPulleySelectionItem };
@@ -53,8 +52,8 @@ namespace DalnoRio.ViewModel.AC
         private BeltPulleySelectionRequestModel beltPulleyRequestModel = new BeltPulleySelectionRequestModel();
 
         /// <summary>
-        /// The user's belt settings (own fan speed, belt speed, centre distance); the fan's own
-        /// values are added when the selection runs.
+        /// The user's belt settings (allowed fan speed difference, belt speed, centre distance); the
+        /// fan's own values are added when the selection runs.
         /// </summary>
         public BeltPulleySelectionRequestModel BeltPulleyRequestModel
         {

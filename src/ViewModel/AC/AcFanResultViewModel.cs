@@ -30,11 +30,6 @@ namespace DalnoRio.ViewModel.AC
         {
             Messenger.Default.Register<ACFanSelectionRequestModel>(this, MessageToken.AcSelectionRequestModel, p => EngineeringSelection = p.EngineeringSelection);
             Messenger.Default.Register<string>(this, MessageToken.AcSelectionType, p => EngineeringSelection = p);
-            Messenger.Default.Register<string>(this, MessageToken.SettingAcCurrPage, page =>
-            {
-                if (page == "UserControl.AC.FanResult")
-                    AddResults(new[] { ViewModelLocator.Instance.ACFanDataList.SelectedItem }.Where(p => p != null), EngineeringSelection == "true");
-            });
         }
 
         private string engineeringSelection = "false";
@@ -133,6 +128,7 @@ namespace DalnoRio.ViewModel.AC
             var accessories = new List<Dictionary<string, string>>();
             var belts = new List<Dictionary<string, string>>();
             int i = 0;
+            var request = rows.First().ACFanSelectionRequestModel;
             foreach (var row in rows)
             {
                 i++;
@@ -140,7 +136,9 @@ namespace DalnoRio.ViewModel.AC
                 var fanRow = new Dictionary<string, string>
                 {
                     ["序号"] = i.ToString(), ["设备编号"] = row.EquipmentNo ?? "", ["设备类型"] = fan.CatergoryName ?? "",
-                    ["流量"] = row.AirVolumeDisplay, ["全压"] = row.TotalPressDisplay, ["静压"] = row.StaticPressDisplay,
+                    ["流量"] = UnitHelper.ConvertQReturn(Convert.ToDouble(row.AirVolume), request?.QUnit).ToString("F0"),
+                    ["全压"] = UnitHelper.ConvertPsReturn(Convert.ToDouble(row.TotalPress), request?.PsOrPtUnit).ToString("F0"),
+                    ["静压"] = UnitHelper.ConvertPsReturn(Convert.ToDouble(row.StaticPress), request?.PsOrPtUnit).ToString("F0"),
                     ["风机型号"] = row.FullName ?? "", ["风机品牌"] = fan.SeriesName ?? "", ["电机功率/极数"] = row.MotorPower + "/" + fan.Pole,
                     ["电气特性"] = fan.ElectricalCharacteristics ?? "", ["风机转速"] = row.FanSpeedDisplay, ["出口风速"] = row.OutVelocityDisplay,
                     ["全压效率％"] = row.TEFFDisplay, ["轴功率"] = row.InnerPowerDisplay, ["噪声LpA,1m"] = fan.LpA ?? "", ["噪声Lw(A)"] = fan.dBA ?? "",
@@ -181,7 +179,6 @@ namespace DalnoRio.ViewModel.AC
                     });
                 }
             }
-            var request = rows.First().ACFanSelectionRequestModel;
             var workbook = ExcelHelper.AcBuildSwitchData(fans, accessories, belts, request?.QUnit, request?.PsOrPtUnit);
             using (var stream = File.Create(path))
             {

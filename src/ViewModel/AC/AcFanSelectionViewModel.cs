@@ -134,7 +134,7 @@ namespace DalnoRio.ViewModel.AC
         public static string ConvertOutline(ACFanDisplayModel fan, int width, int height)
         {
             var dimension = fan?.ACOutlineDimensionItem;
-            if (dimension?.FileName == null || width <= 0 || height <= 0) return null;
+            if (string.IsNullOrEmpty(dimension?.FileName) || width <= 0 || height <= 0) return null;
             var result = DxfConvertHelper.Convert(DxfTemplate(dimension), dimension.Parameters, width, height, isShowDxf: false);
             if (!result.Item1)
             {
@@ -150,7 +150,7 @@ namespace DalnoRio.ViewModel.AC
         public void OpenDxfFile()
         {
             var dimension = currFan?.ACOutlineDimensionItem;
-            if (dimension?.FileName == null)
+            if (string.IsNullOrEmpty(dimension?.FileName))
             {
                 Growl.Warning(new GrowlInfo { Message = Lang.AcRemindOfNoDimensionDiagram, WaitTime = 1 });
                 return;

@@ -3,6 +3,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using HandyControl.Controls;
 using HandyControl.Data;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -102,8 +103,8 @@ namespace DalnoRio.ViewModel.AC
         });
 
         /// <summary>
-        /// Runs the AC selection on the request and hands the items to the result list; without
-        /// any item the list is emptied and a warning shown.
+        /// Runs the AC selection on the request and hands the items, with a copy of the request, to
+        /// the result list; without any item the list is emptied and a warning shown.
         /// </summary>
         private void Selection()
         {
@@ -115,7 +116,7 @@ namespace DalnoRio.ViewModel.AC
                 Growl.Warning(new GrowlInfo { Message = response?.Base?.Success == false ? response.Base.Message : Lang.CheckFanSelectResultTips, WaitTime = 1 });
                 items = new List<AcSelectionResultItem>();
             }
-            ViewModelLocator.Instance.ACFanDataList.SelectionResultChanged(SelectionFanRequestModel, items);
+            ViewModelLocator.Instance.ACFanDataList.SelectionResultChanged(JsonConvert.DeserializeObject<ACFanSelectionRequestModel>(JsonConvert.SerializeObject(SelectionFanRequestModel)), items);
         }
 
         /// <summary>
