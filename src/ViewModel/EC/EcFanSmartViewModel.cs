@@ -1,5 +1,7 @@
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
+using HandyControl.Controls;
+using HandyControl.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -80,14 +82,27 @@ namespace DalnoRio.ViewModel.EC
         }
 
         /// <summary>
-        /// Rows whose flow or pressure is not a number (e.g. copied header rows) are skipped.
+        /// The skipped rows of the last read, each its equipment no. and why, for the selection's warning.
         /// </summary>
-        private static List<EcSmartRowModel> ReadRows(IEnumerable<string[]> rows)
+        private List<string> skippedRows = new List<string>();
+
+        /// <summary>
+        /// Rows whose flow or pressure is not a number (e.g. copied header rows) are skipped and
+        /// named in the selection's warning.
+        /// </summary>
+        private List<EcSmartRowModel> ReadRows(IEnumerable<string[]> rows)
         {
             var list = new List<EcSmartRowModel>();
+            skippedRows = new List<string>();
             foreach (var cells in rows)
             {
-                if (cells.Length < 3 || !double.TryParse(cells[1], out var q) || !double.TryParse(cells[2], out var p)) continue;
+                if (cells.Length < 3) continue;
+                bool hasQ = double.TryParse(cells[1], out var q), hasP = double.TryParse(cells[2], out var p);
+                if (!hasQ || !hasP)
+                {
+                    skippedRows.Add(cells[0].Trim() + ": " + (hasQ ? Lang.CheckStaticPressureTips : Lang.CheckAirVolumeTips));
+                    continue;
+                }
                 list.Add(new EcSmartRowModel { Index = list.Count + 1, EquipmentNo = cells[0].Trim(), Q = q, P = p });
             }
             return list;
@@ -122,6 +137,8 @@ namespace DalnoRio.ViewModel.EC
             }
             // A new list makes the grid read the rows again.
             DataList = new List<EcSmartRowModel>(DataList);
+            if (skippedRows.Any())
+                Growl.Warning(new GrowlInfo { Message = string.Join("\n", skippedRows), WaitTime = 3 });
         }
     }
 }

@@ -192,6 +192,7 @@ namespace DalnoRio.ViewModel.EC
         void RowSelection(object parameter)
         {
             if (parameter is not FanDisplayModel row) return;
+            row.Checked = true;
             SelectedItem = row;
             Messenger.Default.Send(SelectedItem, MessageToken.EcSelectionFanModel);
             Messenger.Default.Send(SelectedItem, MessageToken.EcCheckBoxSelectionFanModel);

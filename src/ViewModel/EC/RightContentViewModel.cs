@@ -24,7 +24,12 @@ namespace DalnoRio.ViewModel.EC
 
         public RightContentViewModel()
         {
-            Messenger.Default.Register<bool>(this, MessageToken.RefreshEcSelectionRequestModel, p => Selection());
+            Messenger.Default.Register<bool>(this, MessageToken.RefreshEcSelectionRequestModel, p =>
+            {
+                // Reselects only while a result is shown, so the boxes filling on load select nothing.
+                if (GlobalData.Instance.EcFanCurrSelectionItemResult?.Count > 0)
+                    Selection();
+            });
             Messenger.Default.Register<FanDisplayModel>(this, MessageToken.EcSelectionFanModel, SelectionFanChanged);
         }
 
