@@ -80,7 +80,7 @@ namespace DalnoRio.Tools.Report
 
                     if (pQByte == null)
                     {
-                        var dataRequest = new ACDrawCurveRequest() { MultiCurve = _info.IsShowMultiSpeedCurve, Width = 430, Height = 500, DrawSystemLine = true, FileName = $"{AppConfig.TempFileSavePath}ACDetailPQ{Guid.NewGuid()}.png", Title = _info.FullName, YName = "TPRES", InputX = Convert.ToDouble(request.InputQValue), InputY = Convert.ToDouble(request.InputPsOrPtValue), FactX = Convert.ToDouble(fan.AirVolume), FactY = Convert.ToDouble(fan.TotalPressure), YUnit = "Pa", XUnit = "m3/h", Density = double.Parse(request.AirDensity) };
+                        var dataRequest = new ACDrawCurveRequest() { MultiCurve = _info.IsShowMultiSpeedCurve, Width = 430, Height = 500, DrawSystemLine = true, FileName = $"{AppConfig.TempFileSavePath}ACDetailPQ{Guid.NewGuid()}.png", Title = _info.FullName, YName = request.PresType == "1" ? "SPRES" : "TPRES", InputX = Convert.ToDouble(request.Flow), InputY = Convert.ToDouble(request.Pres), FactX = Convert.ToDouble(fan.AirVolume), FactY = Convert.ToDouble(request.PresType == "1" ? fan.StaticPressure : fan.TotalPressure), YUnit = "Pa", XUnit = "m3/h", Density = double.Parse(request.AirDensity) };
                         dataRequest.Fans = new List<ACCurveFanParameter> { new ACCurveFanParameter { CurveParameters = fan.CurveParameters, SelectionMode = fan.SelectionMode, LineWidth = 2 } };
                         var result = IxbedorAcDll.DrawCurveBytes(dataRequest);
                         pQByte = result.Item2;

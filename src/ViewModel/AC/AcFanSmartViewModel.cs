@@ -30,7 +30,11 @@ namespace DalnoRio.ViewModel.AC
         {
             Messenger.Default.Register<ACFanSelectionRequestModel>(this, MessageToken.AcSelectionRequestModel, p => EngineeringSelection = p.EngineeringSelection);
             Messenger.Default.Register<string>(this, MessageToken.AcSelectionType, p => EngineeringSelection = p);
-            Messenger.Default.Register<bool>(this, MessageToken.RefreshAcSmartSelectionRequestModel, p => Selection());
+            Messenger.Default.Register<bool>(this, MessageToken.RefreshAcSmartSelectionRequestModel, p =>
+            {
+                RaisePropertyChanged(nameof(AcSmartSelectionBaseRequestModel));
+                Selection();
+            });
         }
 
         public AcSmartSelectionBaseRequest AcSmartSelectionBaseRequestModel { get; } = new AcSmartSelectionBaseRequest();
@@ -149,7 +153,8 @@ namespace DalnoRio.ViewModel.AC
 
         /// <summary>
         /// Selects a fan for every row and builds its result row as the AC list does, with motor,
-        /// accessories, outline and belt pulleys; rows without a fan are named in a warning.
+        /// accessories, outline and belt pulleys; rows without a fan, or whose flow or pressure is
+        /// not a number, are named in a warning.
         /// </summary>
         private void Selection()
         {
@@ -161,6 +166,13 @@ namespace DalnoRio.ViewModel.AC
             foreach (var request in SmartRequestList)
             {
                 SetBaseValues(request);
+                var isPt = !string.IsNullOrEmpty(request.DesignTPress);
+                bool hasQ = double.TryParse(request.DesignFlow, out _), hasP = double.TryParse(isPt ? request.DesignTPress : request.DesignSPress, out _);
+                if (!hasQ || !hasP)
+                {
+                    messages.Add(request.Index + " " + request.EquipmentNo + ": " + (hasQ ? Lang.CheckStaticPressureTips : Lang.CheckAirVolumeTips));
+                    continue;
+                }
                 var response = IxbedorAcDll.SmartSelection(request);
                 var item = response?.Base != null && response.Base.Success ? response.Items?.FirstOrDefault() : null;
                 if (item == null)
@@ -168,7 +180,6 @@ namespace DalnoRio.ViewModel.AC
                     messages.Add(request.Index + " " + request.EquipmentNo + ": " + response?.Base?.Message);
                     continue;
                 }
-                var isPt = !string.IsNullOrEmpty(request.DesignTPress);
                 var selectionRequest = new ACFanSelectionRequestModel
                 {
                     EquipmentNo = request.EquipmentNo,

@@ -104,10 +104,17 @@ namespace DalnoRio.ViewModel.AC
 
         /// <summary>
         /// Runs the AC selection on the request and hands the items, with a copy of the request, to
-        /// the result list; without any item the list is emptied and a warning shown.
+        /// the result list; without any item the list is emptied and a warning shown. A flow or
+        /// pressure that is not a number selects nothing and is named in a warning.
         /// </summary>
         private void Selection()
         {
+            bool hasQ = double.TryParse(SelectionFanRequestModel.InputQValue, out _), hasP = double.TryParse(SelectionFanRequestModel.InputPsOrPtValue, out _);
+            if (!hasQ || !hasP)
+            {
+                Growl.Warning(new GrowlInfo { Message = hasQ ? Lang.CheckStaticPressureTips : Lang.CheckAirVolumeTips, WaitTime = 1 });
+                return;
+            }
             SelectionFanRequestModel.ConvertParams();
             var response = IxbedorAcDll.Selection(SelectionFanRequestModel);
             var items = response?.Base != null && response.Base.Success ? response.Items : null;
