@@ -15,12 +15,15 @@ namespace HandyControl.Controls
             nameof(IsDropDownOpen), typeof(bool), typeof(SplitButton),
             new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
+        // Held here: the bindings below reach the popup only weakly.
+        private readonly Popup popup;
+
         public SplitButton()
         {
             Content = "\u25BE";
             var presenter = new ContentPresenter();
             presenter.SetBinding(ContentPresenter.ContentProperty, new Binding(nameof(DropDownContent)) { Source = this });
-            var popup = new Popup
+            popup = new Popup
             {
                 PlacementTarget = this,
                 Placement = PlacementMode.Bottom,
