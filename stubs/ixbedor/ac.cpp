@@ -7,25 +7,16 @@
 #include "common.h"
 #include <algorithm>
 #include <cmath>
-#include <cstdio>
+#include <filesystem>
 #include <fstream>
 #include <map>
 #include <sstream>
 
 static json ac; // the loaded AC data, null until AC_Load succeeds
 
-static const double RHO0 = 1.2;
 static const double PI = 3.14159265358979323846;
-static const double A_WEIGHT[] = {-26.2, -16.1, -8.6, -3.2, 0, 1.2, 1.0, -1.1};
 static const double BELT_EFFICIENCY = 0.95; // belt drives: motor power covers shaft power / this
 static const double COS_PHI = 0.82, MOTOR_EFFICIENCY = 0.85;
-
-static std::string fmt(double v, int decimals = 2)
-{
-    char b[64];
-    std::snprintf(b, sizeof b, "%.*f", decimals, v);
-    return b;
-}
 
 static std::vector<std::string> split(const std::string& s, char sep)
 {
@@ -84,14 +75,7 @@ static const ModelRef* find_model(const std::vector<ModelRef>& all, const std::s
 // Linear interpolation of column c of the points over flow; NaN outside the curve.
 static double at(const json& pts, double q, int c)
 {
-    for (size_t i = 1; i < pts.size(); i++) {
-        double q0 = pts[i - 1][0].get<double>(), q1 = pts[i][0].get<double>();
-        if (q >= q0 && q <= q1) {
-            double t = q1 > q0 ? (q - q0) / (q1 - q0) : 0;
-            return pts[i - 1][c].get<double>() + t * (pts[i][c].get<double>() - pts[i - 1][c].get<double>());
-        }
-    }
-    return NAN;
+    return interpolate(pts, q, [c](const json& p) { return std::make_pair(p[0].get<double>(), p[c].get<double>()); });
 }
 
 static double dynamic_pressure(double q, double area, double rho)
@@ -110,13 +94,7 @@ static double meet_rated(const json& m, double q, double p, bool ps, double rho)
         return at(pts, x, 1) * rho / RHO0 - (ps ? dynamic_pressure(x, area, rho) : 0) - k * x * x;
     };
     if (pts.size() < 2) return NAN;
-    double lo = pts[0][0].get<double>(), hi = pts[pts.size() - 1][0].get<double>();
-    if (f(lo) < 0 || f(hi) > 0) return NAN;
-    for (int i = 0; i < 80; i++) {
-        double mid = (lo + hi) / 2;
-        (f(mid) >= 0 ? lo : hi) = mid;
-    }
-    return (lo + hi) / 2;
+    return bisect(f, pts[0][0].get<double>(), pts[pts.size() - 1][0].get<double>());
 }
 
 // Motor safety coefficient: the user's when set, else by shaft power.
@@ -178,8 +156,8 @@ struct Duty {
 static void copy_fields(const json& m, json& item)
 {
     for (const char* k : {"ModelName", "FullName", "SelectionMode", "CatergoryName", "CatergoryCode", "SubType", "FanModelPartNames",
-                          "ImplDiam", "Diameter", "MaxSpeed", "Weight", "BaseWeight", "MinTempture", "MaxTempture", "MinWindSpeed",
-                          "MaxWindSpeed", "DefaultMotorTypeCode", "DefaultCenterDistance", "LaminaCount", "BearLoad", "StructuralSchemeName"})
+                          "ImplDiam", "MaxSpeed", "Weight", "BaseWeight", "MinTempture", "MaxTempture", "MinWindSpeed",
+                          "MaxWindSpeed", "DefaultMotorTypeCode", "DefaultCenterDistance", "LaminaCount", "StructuralSchemeName"})
         if (m.contains(k)) item[k] = m[k].is_string() ? m[k] : json(m[k].dump());
 }
 
@@ -228,13 +206,12 @@ static bool evaluate(const ModelRef& ref, const Duty& d, json& item, std::string
     copy_fields(m, item);
     item["SeriesName"] = ref.sub;
     item["Price"] = num(m, "Price");
-    item["Agio"] = "1";
     item["IsDoubleSpeed"] = "false";
     item["AirVolume"] = fmt(q);
     item["NormalSpeedFlow"] = fmt(q0);
     item["TotalPressure"] = fmt(pt);
     item["StaticPressure"] = fmt(psv);
-    item["DynamicPress"] = item["DynamicPressure"] = fmt(pd);
+    item["DynamicPressure"] = fmt(pd);
     item["FanSpeed"] = fmt(n, 1);
     item["OutVelocity"] = fmt(q / 3600 / area);
     item["InnerPower"] = fmt(pw, 3);
@@ -251,24 +228,20 @@ static bool evaluate(const ModelRef& ref, const Duty& d, json& item, std::string
     item["ElectricalCharacteristics"] = fmt(volt, 0) + "V/" + (single ? "1" : "3") + "Ph/" + (d.hz60 ? "60" : "50") + "Hz";
 
     // Sound power from the model's specific sound level, spread over the octave bands.
-    double lw = num(m, "SpecificSound") + 10 * std::log10(q) + 20 * std::log10(pt), sumL = 0, sumA = 0;
+    double lw = num(m, "SpecificSound") + 10 * std::log10(q) + 20 * std::log10(pt), sumA = 0;
     json spectrum = list(ac, "NoiseSpectrum");
     for (int i = 0; i < 8 && i < int(spectrum.size()); i++) {
         double b = lw + spectrum[i].get<double>(), ba = b + A_WEIGHT[i];
         item["dB_" + std::to_string(i + 1)] = fmt(b, 1);
         item["dBA_" + std::to_string(i + 1)] = fmt(ba, 1);
-        item["LpA_" + std::to_string(i + 1)] = fmt(ba - 8, 1); // 1 m, hemispherical: 10·lg(2π) ≈ 8 dB
-        sumL += std::pow(10, b / 10);
         sumA += std::pow(10, ba / 10);
     }
     double dba = 10 * std::log10(sumA);
-    item["dB"] = fmt(10 * std::log10(sumL), 1);
-    item["dBA"] = item["FanNoise"] = item["NormaldBA"] = fmt(dba, 1);
-    item["LpA"] = fmt(dba - 8, 1);
+    item["dBA"] = item["FanNoise"] = fmt(dba, 1);
+    item["LpA"] = fmt(dba - 8, 1); // 1 m, hemispherical: 10·lg(2π) ≈ 8 dB
     item["NormalSdBA"] = fmt(dba - 10 * std::log10(q / 3600 * pt * pt), 1);
 
     item["CurveParameters"] = json{{"Speed", n}, {"Density", d.density}, {"OutletArea", area}, {"Points", curve}}.dump();
-    item["SameSpedLineData"] = "";
     return true;
 }
 
@@ -320,7 +293,6 @@ IXB_API int AC_Selection(const unsigned char* request, char** response)
     d.ps = str(p, "PresType") == "1";
     if (d.flow <= 0 || d.pres <= 0) return fail("Flow and pressure must be positive", response, empty);
     std::vector<std::string> names = split(str(p, "SeriesNames"), ',');
-    std::string category = str(p, "CatergoryCode"), only = str(p, "FullModelName");
     std::vector<ModelRef> chosen;
     for (const ModelRef& m : models())
         if (std::find(names.begin(), names.end(), m.series) != names.end() || std::find(names.begin(), names.end(), m.sub) != names.end())
@@ -329,8 +301,6 @@ IXB_API int AC_Selection(const unsigned char* request, char** response)
     json items = json::array();
     std::string why;
     for (const ModelRef& m : chosen) {
-        if (!category.empty() && str(*m.model, "CatergoryCode") != category) continue;
-        if (!only.empty() && str(*m.model, "ModelName") != only && str(*m.model, "FullName") != only) continue;
         json item;
         if (evaluate(m, d, item, why)) items.push_back(json{{"Datas", item}});
     }
@@ -403,12 +373,7 @@ static bool draw(const json& req, Canvas& canvas, std::string& message)
     auto X = [&](double q) { return left + q / xmax * (w - left - right); };
     auto Y = [&](double p) { return h - bottom - p / ymax * (h - top - bottom); };
     canvas = Canvas(w, h);
-    for (int i = 1; i <= 5; i++) {
-        canvas.line(X(xmax * i / 5), Y(0), X(xmax * i / 5), Y(ymax), 220, 220, 220);
-        canvas.line(X(0), Y(ymax * i / 5), X(xmax), Y(ymax * i / 5), 220, 220, 220);
-    }
-    canvas.line(X(0), Y(0), X(xmax), Y(0));
-    canvas.line(X(0), Y(0), X(0), Y(ymax));
+    canvas.grid(X(0), Y(0), X(xmax), Y(ymax));
     static const uint8_t palette[][3] = {{0, 0, 255}, {255, 0, 0}, {0, 150, 0}, {200, 120, 0}, {150, 0, 150}, {0, 150, 150}};
     for (size_t i = 0; i < curves.size(); i++) {
         uint8_t rgb[3] = {palette[i % 6][0], palette[i % 6][1], palette[i % 6][2]};
@@ -462,7 +427,7 @@ IXB_API int AC_DrawCurve(const unsigned char* request, char** response)
     if (file.empty()) return respond(base(false, "No file name"), response);
     if (!draw(req, canvas, message)) return respond(base(false, message), response);
     std::vector<uint8_t> png = canvas.png();
-    std::ofstream out(file, std::ios::binary);
+    std::ofstream out(std::filesystem::u8path(file), std::ios::binary);
     out.write(reinterpret_cast<const char*>(png.data()), std::streamsize(png.size()));
     if (!out) return respond(base(false, "Cannot write " + file), response);
     return respond(base(true), response);
@@ -518,7 +483,6 @@ IXB_API int AC_GetOutletModeInfo(const unsigned char* request, char** response)
     const json& p = params(req);
     if (!ac.is_object()) return fail("AC data not loaded", response);
     std::string scheme = str(p, "StructuralSchemeName");
-    bool en = str(p, "Language", "cn") == "en";
     json items = json::array();
     for (const json& s : list(ac, "Outlets")) {
         if (str(s, "StructuralSchemeName") != scheme) continue;
@@ -526,8 +490,8 @@ IXB_API int AC_GetOutletModeInfo(const unsigned char* request, char** response)
             json links = list(o, "Linkages");
             if (links.empty()) links.push_back(json::object());
             for (const json& l : links)
-                items.push_back({{"OutletName", str(o, en ? "OutletEnName" : "OutletCnName")}, {"OutletPic", str(o, "OutletPic")},
-                    {"OutletCode", str(o, "OutletCode")}, {"LinkageName", str(l, en ? "LinkageEnName" : "LinkageCnName")},
+                items.push_back({{"OutletName", str(o, "OutletCnName")}, {"OutletPic", str(o, "OutletPic")},
+                    {"OutletCode", str(o, "OutletCode")}, {"LinkageName", str(l, "LinkageCnName")},
                     {"LinkagePic", str(l, "LinkagePic")}, {"LinkageCode", str(l, "LinkageCode")}});
         }
     }
@@ -562,7 +526,6 @@ struct BeltType {
 static const BeltType BELTS[] = {{"SPZ", 63, 0.12}, {"SPA", 90, 0.2}, {"SPB", 140, 0.35}, {"SPC", 224, 0.7}};
 static const double PULLEYS[] = {63, 67, 71, 75, 80, 85, 90, 95, 100, 106, 112, 118, 125, 132, 140, 150, 160, 170, 180, 190, 200, 212,
                                  224, 236, 250, 265, 280, 300, 315, 335, 355, 375, 400, 425, 450, 475, 500, 530, 560, 600, 630, 670, 710, 750, 800};
-static const double BELT_LENGTHS[] = {630, 710, 800, 900, 1000, 1120, 1250, 1400, 1600, 1800, 2000, 2240, 2500, 2800, 3150, 3550, 4000, 4500, 5000};
 
 IXB_API int AC_BeltPulleySelection(const unsigned char* request, char** response)
 {
@@ -589,12 +552,10 @@ IXB_API int AC_BeltPulleySelection(const unsigned char* request, char** response
     double tol = str(p, "BeSetFanSpedRt") == "True" ? num(p, "FanSpedRt_User") : nf * 0.03;
     double vmax = str(p, "BeSetBeltMoveSped") == "True" && num(p, "BeltMoveSped_User") > 0 ? num(p, "BeltMoveSped_User") : 30;
     double minL10 = num(p, "MinL10");
-    double flow = num(p, "StdFlow"), tp = num(p, "TotalPress"), sp = num(p, "StaticPress"), teff = num(p, "TEFF");
     double power = std::max(motorPower, num(*motor, "Power"));
     std::vector<std::string> types = split(str(p, "BeltTypes", "SPZ,SPA,SPB,SPC"), ',');
     json items = json::array();
-    for (size_t bi = 0; bi < 4; bi++) {
-        const BeltType& bt = BELTS[bi];
+    for (const BeltType& bt : BELTS) {
         if (std::find(types.begin(), types.end(), bt.name) == types.end()) continue;
         json best;
         double bestErr = 1e300;
@@ -611,28 +572,10 @@ IXB_API int AC_BeltPulleySelection(const unsigned char* request, char** response
             double l10 = std::pow(num(m, "BearLoad") / load, 3) * 1e6 / (60 * nActual);
             if (belts > 8 || l10 < minL10) continue;
             double len = 2 * c + PI * (big + d) / 2 + (big - d) * (big - d) / (4 * c);
-            double stdLen = BELT_LENGTHS[0];
-            for (double L : BELT_LENGTHS)
-                if (std::fabs(L - len) < std::fabs(stdLen - len)) stdLen = L;
-            double s = nActual / nf;
-            double aq = flow * s, atp = tp * s * s, asp = sp * s * s;
-            double inner = teff > 0 ? aq / 3600 * atp / (teff / 100) / 1000 : 0;
-            double coff = safety(inner, num(p, "MotorSafeCof"));
             bestErr = err;
-            best = {{"ActualDynamicPress", fmt(atp - asp)}, {"ActualFanSpeed", fmt(nActual)}, {"ActualFlow", fmt(aq)},
-                {"ActualInnerPow", fmt(inner, 3)}, {"ActualMotorPow", fmt(required_power(inner, coff, "0"), 3)},
-                {"ActualSdBA", fmt(num(p, "NormalSdBA") + 50 * std::log10(s))}, {"ActualStaticPress", fmt(asp)}, {"ActualTotalPress", fmt(atp)},
-                {"AngularVelocity", fmt(2 * PI * nActual / 60)}, {"AppliedLoad", fmt(load, 1)}, {"BearingLife", fmt(l10, 0)},
-                {"BearingLife4", fmt(5 * l10, 0)}, {"BeltCount", std::to_string(belts)}, {"BeltLength", fmt(len)}, {"BeltMoveSpeed", fmt(v)},
-                {"BeltPulleyDynamicLoad", fmt(load, 1)}, {"BeltType", bt.name}, {"BetlTypeIndex", std::to_string(bi)},
-                {"CenterDistance", fmt(c, 0)}, {"FanConeSleeve", str(m, "ShaftDiameter")}, {"FanDiam", fmt(big, 0)},
-                {"FanShaftDiameter", str(m, "ShaftDiameter")}, {"FanSpeedDiff", fmt(nActual - nf)}, {"LpA", ""},
-                {"MaxCenterSpace", fmt(2 * (d + big), 0)}, {"MaxTorque", fmt(9550 * power / nm)}, {"MinCenterSpace", fmt(0.7 * (d + big), 0)},
-                {"MotorConeSleeve", str(*motor, "ShaftDiameter")}, {"MotorDiam", fmt(d, 0)}, {"MotorFrequencyIndex", hz60 ? "1" : "0"},
-                {"MotorName", str(*motor, "FrameSize")}, {"MotorPower", str(*motor, "Power")}, {"MotorSafeCoff", fmt(coff)},
-                {"MotorShaftDiameter", str(*motor, "ShaftDiameter")}, {"MotorSpeed", fmt(nm)}, {"Pole", std::to_string(pole)},
-                {"SpeedRt", fmt(big / d, 4)}, {"StdBeltLength", fmt(stdLen, 0)}, {"StdCenterSpace", fmt(c + (stdLen - len) / 2, 1)},
-                {"L10", fmt(l10)}, {"L50", fmt(5 * l10)}};
+            best = {{"ActualFanSpeed", fmt(nActual)}, {"BeltCount", std::to_string(belts)}, {"BeltLength", fmt(len)}, {"BeltMoveSpeed", fmt(v)}, {"BeltType", bt.name},
+                {"CenterDistance", fmt(c, 0)}, {"FanConeSleeve", str(m, "ShaftDiameter")}, {"FanDiam", fmt(big, 0)}, {"FanSpeedDiff", fmt(nActual - nf)},
+                {"MotorConeSleeve", str(*motor, "ShaftDiameter")}, {"MotorDiam", fmt(d, 0)}, {"L10", fmt(l10)}};
         }
         if (!best.is_null()) items.push_back(json{{"Datas", best}});
     }

@@ -1,9 +1,17 @@
 // Stand-in for the maker's native library ixbedor.win64.dll: helpers shared by its entry points.
 #include "common.h"
 #include <cmath>
+#include <cstdio>
 #include <cstdlib>
 #include <cstring>
+#include <filesystem>
 #include <fstream>
+#ifdef _WIN32
+#define NOMINMAX
+#include <windows.h>
+#endif
+
+const double RHO0 = 1.2, A_WEIGHT[8] = {-26.2, -16.1, -8.6, -3.2, 0, 1.2, 1.0, -1.1};
 
 json read_request(const unsigned char* request)
 {
@@ -46,7 +54,7 @@ json base(bool ok, const std::string& message)
 
 json load_data_file(const std::string& path, std::string& message)
 {
-    std::ifstream in(path);
+    std::ifstream in(std::filesystem::u8path(path));
     if (!in) {
         message = "Data file not found: " + path;
         return nullptr;
@@ -80,6 +88,33 @@ std::string str(const json& j, const char* key, const std::string& fallback)
     return v.is_string() ? v.get<std::string>() : v.dump();
 }
 
+std::string fmt(double v, int decimals)
+{
+    char b[64];
+    std::snprintf(b, sizeof b, "%.*f", decimals, v);
+    return b;
+}
+
+double interpolate(const json& points, double x, const std::function<std::pair<double, double>(const json&)>& xy)
+{
+    for (size_t i = 1; i < points.size(); i++) {
+        auto [x0, y0] = xy(points[i - 1]);
+        auto [x1, y1] = xy(points[i]);
+        if (x >= x0 && x <= x1) return y0 + (x1 > x0 ? (x - x0) / (x1 - x0) : 0) * (y1 - y0);
+    }
+    return NAN;
+}
+
+double bisect(const std::function<double(double)>& f, double lo, double hi)
+{
+    if (f(lo) < 0 || f(hi) > 0) return NAN;
+    for (int i = 0; i < 100; i++) {
+        double mid = (lo + hi) / 2;
+        (f(mid) >= 0 ? lo : hi) = mid;
+    }
+    return (lo + hi) / 2;
+}
+
 Canvas::Canvas(int w, int h) : width(w > 0 ? w : 1), height(h > 0 ? h : 1), rgb(size_t(width) * height * 3, 255) {}
 
 void Canvas::pixel(int x, int y, uint8_t r, uint8_t g, uint8_t b)
@@ -103,6 +138,16 @@ void Canvas::polyline(const std::vector<std::pair<double, double>>& points, uint
 {
     for (size_t i = 1; i < points.size(); i++)
         line(points[i - 1].first, points[i - 1].second, points[i].first, points[i].second, r, g, b);
+}
+
+void Canvas::grid(double x0, double y0, double x1, double y1)
+{
+    for (int i = 1; i <= 5; i++) {
+        line(x0 + (x1 - x0) * i / 5, y0, x0 + (x1 - x0) * i / 5, y1, 220, 220, 220);
+        line(x0, y0 + (y1 - y0) * i / 5, x1, y0 + (y1 - y0) * i / 5, 220, 220, 220);
+    }
+    line(x0, y0, x1, y0);
+    line(x0, y0, x0, y1);
 }
 
 static uint32_t crc32(const uint8_t* data, size_t n, uint32_t crc = 0)
@@ -181,7 +226,13 @@ std::vector<uint8_t> Canvas::bmp() const
 
 void hand_out(const std::vector<uint8_t>& bytes, void** buf, int* size)
 {
-    void* out = std::malloc(bytes.size() ? bytes.size() : 1);
+#ifdef _WIN32
+    // The program frees it with msvcrt.dll's free, so it comes from msvcrt.dll's malloc, not the UCRT's.
+    static auto alloc = reinterpret_cast<void*(__cdecl*)(size_t)>(GetProcAddress(LoadLibraryA("msvcrt.dll"), "malloc"));
+#else
+    auto alloc = &std::malloc;
+#endif
+    void* out = alloc(bytes.size() ? bytes.size() : 1);
     if (!bytes.empty()) std::memcpy(out, bytes.data(), bytes.size());
     *buf = out;
     *size = static_cast<int>(bytes.size());

@@ -6,26 +6,17 @@
 #include "common.h"
 #include <algorithm>
 #include <cmath>
-#include <cstdio>
+#include <filesystem>
 #include <fstream>
 
 static json data; // the loaded EC data, null until EC_Load succeeds
 
-static const double RHO0 = 1.2;
 static const char* BANDS[] = {"Hz63", "Hz125", "Hz250", "Hz500", "Hz1000", "Hz2000", "Hz4000", "Hz8000"};
-static const double A_WEIGHT[] = {-26.2, -16.1, -8.6, -3.2, 0, 1.2, 1.0, -1.1};
 
 // Linear interpolation of a point field over Q along the rated curve; NaN outside it.
 static double at(const json& points, double q, const char* key)
 {
-    for (size_t i = 1; i < points.size(); i++) {
-        double q0 = num(points[i - 1], "Q"), q1 = num(points[i], "Q");
-        if (q >= q0 && q <= q1) {
-            double t = q1 > q0 ? (q - q0) / (q1 - q0) : 0;
-            return num(points[i - 1], key) + t * (num(points[i], key) - num(points[i - 1], key));
-        }
-    }
-    return NAN;
+    return interpolate(points, q, [key](const json& p) { return std::make_pair(num(p, "Q"), num(p, key)); });
 }
 
 // Flow to m³/s and pressure to Pa from the units of UnitHelper; NaN for an unknown unit.
@@ -53,18 +44,16 @@ static double velocity_pressure(const json& model, double q, double rho)
     return rho / 2 * v * v;
 }
 
-// Octave bands shifted by offset dB, with Lw (energy sum) and LwA (A-weighted energy sum).
+// Octave bands shifted by offset dB, with LwA (A-weighted energy sum).
 static json noise(const json& bands, double offset)
 {
     json n = json::object();
-    double lw = 0, lwa = 0;
+    double lwa = 0;
     for (int i = 0; i < 8 && i < int(bands.size()); i++) {
         double l = bands[i].get<double>() + offset;
         n[BANDS[i]] = l;
-        lw += std::pow(10, l / 10);
         lwa += std::pow(10, (l + A_WEIGHT[i]) / 10);
     }
-    n["Lw"] = 10 * std::log10(lw);
     n["LwA"] = 10 * std::log10(lwa);
     return n;
 }
@@ -80,14 +69,8 @@ static bool speed_ratio(const json& model, double q, double p, bool total, doubl
     auto f = [&](double x) {
         return rho / RHO0 * at(pts, x, "Ps") + (total ? velocity_pressure(model, x, rho) : 0) - k * x * x;
     };
-    double lo = num(pts.front(), "Q"), hi = num(pts.back(), "Q");
-    if (f(lo) < 0 || f(hi) > 0) return false;
-    for (int i = 0; i < 100; i++) {
-        double mid = (lo + hi) / 2;
-        (f(mid) > 0 ? lo : hi) = mid;
-    }
-    q1 = (lo + hi) / 2;
-    if (q1 <= 0) return false;
+    q1 = bisect(f, num(pts.front(), "Q"), num(pts.back(), "Q"));
+    if (!(q1 > 0)) return false;
     r = q / q1;
     return true;
 }
@@ -116,16 +99,12 @@ static json test_point(const json& model, double q, double r, double rho, bool w
     return point;
 }
 
-// The model as the C# FanModel reads it, with its rated curve at density rho as Lines and the name of
-// its series as OtherParams["Series"].
-static json fan_model(const json& model, const std::string& series, double rho)
+// The model as the C# FanModel reads it, with the name of its series as OtherParams["Series"].
+static json fan_model(const json& model, const std::string& series)
 {
     json out = model;
     for (const char* key : {"OutletArea", "InSWL", "OutSWL", "Points"}) out.erase(key);
     out["OtherParams"]["Series"] = series;
-    json points = json::array();
-    for (const json& p : model["Points"]) points.push_back(test_point(model, num(p, "Q"), 1, rho, false));
-    out["Lines"] = json::array({{{"Points", points}}});
     return out;
 }
 
@@ -139,22 +118,12 @@ static json operate(const json& model, double q, double p, bool total, double rh
     return test_point(model, q, r, rho, true);
 }
 
-static std::string fmt(double v)
-{
-    char text[32];
-    std::snprintf(text, sizeof(text), "%g", v);
-    return text;
-}
-
-static const json* find_model(const std::string& name, std::string* fanType = nullptr)
+static const json* find_model(const std::string& name)
 {
     if (data.is_null()) return nullptr;
     for (const json& series : data["Series"])
         for (const json& model : series["Models"])
-            if (str(model, "Name") == name) {
-                if (fanType) *fanType = str(series, "FanType");
-                return &model;
-            }
+            if (str(model, "Name") == name) return &model;
     return nullptr;
 }
 
@@ -228,7 +197,7 @@ IXB_API int EC_Selection(const unsigned char* request, char** response)
                 double r;
                 json point = operate(model, q / count, p, total, rho, r);
                 if (point.is_null()) continue;
-                items.push_back({{"Model", fan_model(model, seriesName, rho)}, {"OperatingPoint", point}, {"FanType", str(series, "FanType")},
+                items.push_back({{"Model", fan_model(model, seriesName)}, {"OperatingPoint", point}, {"FanType", str(series, "FanType")},
                                  {"ControlVoltage", 10 * r}, {"Count", count}, {"HorizontalCount", h}, {"VerticalCount", v}});
                 break;
             }
@@ -297,12 +266,7 @@ static json draw(const json& req, std::vector<uint8_t>& png)
         for (auto& pt : pixels) pt.second += 1;
         canvas.polyline(pixels, cr, cg, cb);
     };
-    for (int i = 0; i <= 5; i++) {
-        canvas.line(px(xMax * i / 5), py(0), px(xMax * i / 5), py(yMax), 225, 225, 225);
-        canvas.line(px(0), py(yMax * i / 5), px(xMax), py(yMax * i / 5), 225, 225, 225);
-    }
-    canvas.line(px(0), py(0), px(xMax), py(0));
-    canvas.line(px(0), py(0), px(0), py(yMax));
+    canvas.grid(px(0), py(0), px(xMax), py(yMax));
 
     plot(rated, 1, 150, 150, 150);
     if (type == "Mix") {
@@ -355,7 +319,7 @@ IXB_API int EC_DrawCurve(const unsigned char* request, char** response)
     std::vector<uint8_t> png;
     json answer = draw(req, png);
     if (answer["Base"]["Success"].get<bool>()) {
-        std::ofstream out(str(req, "FileName"), std::ios::binary);
+        std::ofstream out(std::filesystem::u8path(str(req, "FileName")), std::ios::binary);
         out.write(reinterpret_cast<const char*>(png.data()), std::streamsize(png.size()));
         if (!out) answer["Base"] = base(false, "Cannot write the picture to " + str(req, "FileName"));
     }

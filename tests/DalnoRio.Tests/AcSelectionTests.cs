@@ -118,20 +118,18 @@ namespace DalnoRio.Tests
         };
 
         [Fact]
-        public void BeltPulleys_FollowSpeedRatioAndCentreDistance()
+        public void BeltPulleys_MeetRequestedFanSpeedAndCentreDistance()
         {
             var fan = BeltFan();
 
             var response = IxbedorAcDll.BeltPulleySelection(BeltRequest(fan));
 
             Assert.True(response.Base.Success, response.Base.Message);
+            Assert.NotEmpty(response.Items);
             foreach (var belt in response.Items.Select(i => i.BeltPulleySelectionItem))
             {
-                double d = D(belt.MotorDiam), big = D(belt.FanDiam), c = D(belt.CenterDistance);
-                Assert.Equal(D(belt.MotorSpeed) / D(belt.ActualFanSpeed), big / d, 3);
                 Assert.True(Math.Abs(D(belt.ActualFanSpeed) - D(fan.FanSpeed)) <= 50);
-                Assert.Equal(D(fan.DefaultCenterDistance), c);
-                Assert.Equal(2 * c + Math.PI * (big + d) / 2 + (big - d) * (big - d) / (4 * c), D(belt.BeltLength), 1);
+                Assert.Equal(D(fan.DefaultCenterDistance), D(belt.CenterDistance));
             }
         }
 

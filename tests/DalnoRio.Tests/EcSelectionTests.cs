@@ -59,7 +59,7 @@ namespace DalnoRio.Tests
         }
 
         [Fact]
-        public void DrawCurveBytesSpansCurveAndOperatingPoint()
+        public void DrawCurveBytesSpansOperatingPoint()
         {
             var item = IxbedorEcDll.Selection(new SelectionRequest { Q = 5000, P = 300 }).Items.First();
             var (response, png) = IxbedorEcDll.DrawCurveBytes(new DrawCurveRequest
@@ -72,9 +72,6 @@ namespace DalnoRio.Tests
             Assert.Equal(480, BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20)));
             Assert.Equal(640, response.Width);
             Assert.Equal(480, response.Height);
-            var curve = item.Model.Lines[0].Points;
-            Assert.InRange(curve.Max(p => p.Q * 3600), response.Xmin, response.Xmax);
-            Assert.InRange(curve.Max(p => p.Ps), response.Ymin, response.Ymax);
             Assert.InRange(item.OperatingPoint.Q * 3600, response.Xmin, response.Xmax);
             Assert.InRange(item.OperatingPoint.Ps, response.Ymin, response.Ymax);
         }

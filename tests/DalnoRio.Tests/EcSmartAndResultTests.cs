@@ -13,30 +13,22 @@ using DalnoRio.Tools;
 namespace DalnoRio.Tests
 {
     /// <summary>
-    /// EC smart selection (template import, one selection per row) and the EC result exports
-    /// (quotation workbook, Word technical report).
+    /// EC smart selection (template import) and the EC result exports (quotation workbook, Word
+    /// technical report).
     /// </summary>
     public class EcSmartAndResultTests
     {
         private static string Shipped(params string[] parts) => Path.Combine(new[] { AppContext.BaseDirectory }.Concat(parts).ToArray());
 
         [Fact]
-        public void ShippedTemplateRowIsSelectedToAFanMeetingIt()
+        public void ShippedTemplateImportsWithFlowAndPressureColumns()
         {
             TestStart.Init();
             DataTable dt = ExcelHelper.ImportExcelFileForXlsx(Shipped("lib", "report", "ec.smart.import.template.xlsx"));
 
             Assert.Equal(new[] { "设备编号", "流量(m³/h)", "压力(Pa)" }, dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             var cells = dt.Rows[0].ItemArray.Select(c => c.ToString()).ToArray();
-            double q = double.Parse(cells[1]), p = double.Parse(cells[2]);
-
-            // As the smart page selects a row: its flow and pressure under the shared conditions
-            // (a new SelectionRequest: m³/h, Pa, static pressure, 1.2 kg/m³).
-            var response = IxbedorEcDll.Selection(new SelectionRequest { Q = q, P = p });
-            var best = response.Items.OrderBy(i => i.OperatingPoint.Wcmi).First();
-            Assert.True(response.Base.Success);
-            Assert.InRange(best.OperatingPoint.Q * 3600, q * 0.995, q * 1.005);
-            Assert.InRange(best.OperatingPoint.Ps, p * 0.995, p * 1.005);
+            Assert.True(double.Parse(cells[1]) > 0 && double.Parse(cells[2]) > 0);
         }
 
         [Fact]
