@@ -370,13 +370,13 @@ namespace DalnoRio.Model.AC
             if (resMotorAccessory != null && resMotorAccessory.Items != null)
             {
                 ACMotorAccessoryResults = resMotorAccessory.Items;
+                DefaultMotorBrandCodes = resMotorAccessory.DefaultBrandCodes;
                 // Only the checked fan pushes its motor list to the accessory-selection view
                 // model. ConvertMotorAccessory returns the cached list when one already exists.
                 if (Checked)
                 {
                     ViewModelLocator.Instance.ACAccessorySelection.MotorAccessoryItems = ConvertMotorAccessory();
                 }
-                DefaultMotorBrandCodes = resMotorAccessory.DefaultBrandCodes;
                 // A single motor result is forced to be the default, so the lookup below always
                 // finds it.
                 if (ACMotorAccessoryResults.Count == 1)

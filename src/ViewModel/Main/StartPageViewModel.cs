@@ -19,7 +19,9 @@ namespace DalnoRio.ViewModel.Main
         {
             if (fanScoutType == "EC")
             {
-                // The request is set first, so the page that loads with it starts in single-fan mode.
+                // The last result is cleared and the request set first, so the page that loads with
+                // it starts in single-fan mode and does not reselect.
+                Messenger.Default.Send(true, MessageToken.EcFanSelectionReset);
                 ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel = new SelectionRequest
                 {
                     IsWall = false,
