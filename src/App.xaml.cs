@@ -252,6 +252,8 @@ namespace DalnoRio
                         WebClient client = new WebClient();
                         client.DownloadFileCompleted += (s, e) =>
                         {
+                            // A failed download offers nothing to install; the handler below reports it.
+                            if (e.Error != null) return;
                             Growl.Ask(Lang.RemindOfVersionUpdate, isConfirmedInstall =>
                             {
                                 if (isConfirmedInstall)
@@ -276,10 +278,15 @@ namespace DalnoRio
                         {
                             if (e.Error != null)
                             {
+                                // The partial file would be taken for a complete installer at the next start.
+                                System.IO.File.Delete(filePath);
+                                GlobalData.Instance.Logger.Error(e.Error, "Installer download failed.");
+                                Growl.Error(new HandyControl.Data.GrowlInfo { Message = e.Error.Message, WaitTime = 2 });
                             }
                             else
                             {
                             }
+                            client.Dispose();
                         };
                         // 开始下载
                         client.DownloadFileAsync(new Uri(versionInfo.Install), filePath);

@@ -37,6 +37,7 @@ namespace DalnoRio.Dll
             // used to decode that text.
             var strLen = IxbedorDllInterface.AC_DrawCurveBytes(Encoding.UTF8.GetBytes(json), ref rtnDataPtr, out streamPtr, out streamLen);
             var br = JsonConvert.DeserializeObject<BaseResponse>(SystemUtil.PtrToStringUTF8(rtnDataPtr, strLen));
+            IxbedorDllInterface.FreeString(rtnDataPtr);
             MemoryStream ms = null;
             if (br.Success)
             {
@@ -75,6 +76,7 @@ namespace DalnoRio.Dll
             var json = JsonConvert.SerializeObject(request);
             var strLen = IxbedorDllInterface.AC_DrawCurveBytes(Encoding.UTF8.GetBytes(json), ref rtnDataPtr, out streamPtr, out streamLen);
             var br = JsonConvert.DeserializeObject<BaseResponse>(SystemUtil.PtrToStringUTF8(rtnDataPtr, strLen));
+            IxbedorDllInterface.FreeString(rtnDataPtr);
             if (br.Success)
             {
                 byte[] arrValue = new byte[streamLen];

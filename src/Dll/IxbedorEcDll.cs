@@ -56,6 +56,7 @@ namespace DalnoRio.Dll
             // buffer.
             int size = IxbedorDllInterface.EC_DrawCurveBytes(input, ref response, out resultPtr, out resultLen);
             string result = SystemUtil.PtrToStringUTF8(response, size);
+            IxbedorDllInterface.FreeString(response);
             ECDrawCurveResponse res = JsonConvert.DeserializeObject<ECDrawCurveResponse>(result);
             MemoryStream stream = null;
             // The image is copied and freed only on success. On failure the returned stream is
@@ -91,6 +92,7 @@ namespace DalnoRio.Dll
             int resultLen;
             int size = IxbedorDllInterface.EC_DrawCurveBytes(input, ref response, out resultPtr, out resultLen);
             string result = SystemUtil.PtrToStringUTF8(response, size);
+            IxbedorDllInterface.FreeString(response);
             ECDrawCurveResponse res = JsonConvert.DeserializeObject<ECDrawCurveResponse>(result);
             if (res.Base.Success)
             {

@@ -57,9 +57,8 @@ namespace DalnoRio.Tools
             try
             {
                 Stopwatch sw = Stopwatch.StartNew();
-                // Replaces every "dxf" in the path, directory names included. For example,
-                // temp/a.dxf becomes temp/a.bmp.
-                string outpng = replaceFileUrl.Replace("dxf", "bmp");
+                // Only the extension changes. For example, temp/a.dxf becomes temp/a.bmp.
+                string outpng = Path.ChangeExtension(replaceFileUrl, ".bmp");
          
                 // Started by bare name, so it must be found by the normal executable search.
                 string filename = "dxfshow.exe";
@@ -74,16 +73,19 @@ namespace DalnoRio.Tools
 
                 info.CreateNoWindow = true;
                          
-                var p = new Process() { StartInfo = info };
+                using var p = new Process() { StartInfo = info };
                 p.Start();
-                p.WaitForExit();
+                // The output is read to its end first, so a full pipe cannot stall the converter.
                 var res = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
          
                 sw.Stop();
                 GlobalData.Instance.LogInfo("DXF","time",sw.ElapsedMilliseconds,"request", replaceFileUrl);
       
               
-                // Reported as success whatever the exit code or output.
+                // Success only when the converter exits cleanly and the bitmap is there; else its output.
+                if (p.ExitCode != 0 || !File.Exists(outpng))
+                    return Tuple.Create<bool, string>(false, dxfImageUrl + "图片转换失败[" + res + "]");
                 return Tuple.Create<bool, string>( true , outpng);
             }
             catch (Exception ex)

@@ -294,10 +294,10 @@ namespace DalnoRio.Tools
                             int width = sheet.GetColumnWidth(k);
                             // Column widths are measured in 1/256 of a character, hence the factor
                             // 256; the extra one character of padding is added only when the
-                            // column grows.
+                            // column grows, up to the 255 characters a column may have.
                             if (length * 256 > width)
                             {
-                                sheet.SetColumnWidth(k, (length + 1) * 256);
+                                sheet.SetColumnWidth(k, Math.Min(length + 1, 255) * 256);
                             }
                         }
                     }
@@ -559,7 +559,7 @@ namespace DalnoRio.Tools
                             int width = sheet.GetColumnWidth(k);
                             if (length * 256 > width)
                             {
-                                sheet.SetColumnWidth(k, (length + 1) * 256);
+                                sheet.SetColumnWidth(k, Math.Min(length + 1, 255) * 256);
                             }
                         }
                     }
@@ -661,7 +661,7 @@ namespace DalnoRio.Tools
                             int width = sheet1.GetColumnWidth(k);
                             if (length * 256 > width)
                             {
-                                sheet1.SetColumnWidth(k, (length + 1) * 256);
+                                sheet1.SetColumnWidth(k, Math.Min(length + 1, 255) * 256);
                             }
                         }
                     }
@@ -676,7 +676,7 @@ namespace DalnoRio.Tools
             sheet2.AddMergedRegion(belt_pulley_region);
             ICell belt_pulley_cell = belt_pulley_row.CreateCell(0);
             belt_pulley_cell.CellStyle = style;
-            belt_pulley_cell.SetCellValue("风机配件清单");
+            belt_pulley_cell.SetCellValue("皮带轮配件清单");
             List<string> belt_pulley_headers = new List<string>();
             belt_pulley_headers.Add("序号");
             belt_pulley_headers.Add("设备编号");
@@ -770,7 +770,7 @@ namespace DalnoRio.Tools
                             int width = sheet2.GetColumnWidth(k);
                             if (length * 256 > width)
                             {
-                                sheet2.SetColumnWidth(k, (length + 1) * 256);
+                                sheet2.SetColumnWidth(k, Math.Min(length + 1, 255) * 256);
                             }
                         }
                     }
@@ -793,10 +793,11 @@ namespace DalnoRio.Tools
             {
                 HSSFWorkbook workbook = new HSSFWorkbook(stream);
                 ISheet sheet = workbook.GetSheetAt(0);
-                // Cells lists only cells that exist, so a blank cell in row 0 adds no column and
-                // the later headings shift left; DataTable also throws on a repeated heading name.
+                // Cells lists only cells that exist, so a blank cell in row 0 gets an unnamed column
+                // and the later headings keep their place; DataTable throws on a repeated heading name.
                 foreach (ICell item in sheet.GetRow(0).Cells)
                 {
+                    while (dt.Columns.Count < item.ColumnIndex) dt.Columns.Add();
                     dt.Columns.Add(item.ToString());
                 }
                 // Starting at 2 skips the second header row, matching the two row header written
@@ -809,9 +810,9 @@ namespace DalnoRio.Tools
                     // rows.
                     if (row != null)
                     {
+                        // A row wider than the headings gets unnamed columns for its extra cells.
+                        while (dt.Columns.Count < row.LastCellNum) dt.Columns.Add();
                         DataRow dr = dt.NewRow();
-                        // Each data row may have no more cells than row 0 has headings, since
-                        // dr[j] needs an existing column for every index.
                         for (int j = 0; j < row.LastCellNum; j++)
                         {
                             ICell cell = row.GetCell(j);
@@ -850,10 +851,11 @@ namespace DalnoRio.Tools
             {
                 XSSFWorkbook workbook = new XSSFWorkbook(stream);
                 ISheet sheet = workbook.GetSheetAt(0);
-                // Blank heading cells are skipped here too, and repeated heading names make
+                // Blank heading cells get unnamed columns here too, and repeated heading names make
                 // Columns.Add throw.
                 foreach (ICell item in sheet.GetRow(0).Cells)
                 {
+                    while (dt.Columns.Count < item.ColumnIndex) dt.Columns.Add();
                     dt.Columns.Add(item.ToString());
                 }
                 for (int i = 2; i <= sheet.LastRowNum; i++)
@@ -862,9 +864,8 @@ namespace DalnoRio.Tools
                     IRow row = sheet.GetRow(i);
                     if (row != null)
                     {
+                        while (dt.Columns.Count < row.LastCellNum) dt.Columns.Add();
                         DataRow dr = dt.NewRow();
-                        // A data row with more cells than headings cannot be stored, because dr[j]
-                        // needs a column for every index.
                         for (int j = 0; j < row.LastCellNum; j++)
                         {
                             ICell cell = row.GetCell(j);

@@ -13,7 +13,7 @@ namespace DalnoRio.Tools
         public static bool SaveFileDta(string fileName, string data)
         {
             string selectedFolderPath = "";
-            System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
+            using System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
             sfd.Title = "保存工程";
             // A millisecond timestamp is appended, e.g. "fan_20240101120000123", so repeated saves
             // suggest distinct names.
@@ -40,7 +40,7 @@ namespace DalnoRio.Tools
         /// </summary>
         public static string OpenFileDta()
         {
-            System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog();
+            using System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog();
             ofd.Filter = "*|*.dta";
             ofd.Title = "请选择工程文件";
             //获取选择对话框的执行结果OpenFileDialog.ShowDialog()

@@ -34,9 +34,11 @@ namespace DalnoRio.Tests
                 "63 Hz", "125 Hz", "250 Hz", "500 Hz", "1k Hz", "2k Hz", "4k Hz", "8k Hz", "整机重量Kg", "外形尺寸", "数量（台）", "单价（元）", "小计(元)", "图纸文件名", "备注" };
             var accessoryHeaders = new[] { "序号", "设备编号", "风机型号", "配件类型", "配件品牌", "配件规格", "配件数量", "备注" };
             var beltHeaders = new[] { "序号", "设备编号", "风机型号", "电机皮带轮", "电机皮带轮锥套", "风机皮带轮", "风机皮带轮锥套", "皮带型号", "皮带根数", "配件品牌", "配件规格", "基座号", "中心距", "出风类型" };
-            var fans = new List<Dictionary<string, string>> { Row(fanHeaders, "a"), Row(fanHeaders, "b") };
-            var accessories = new List<Dictionary<string, string>> { Row(accessoryHeaders, "a"), Row(accessoryHeaders, "b"), Row(accessoryHeaders, "c") };
-            var belts = new List<Dictionary<string, string>> { Row(beltHeaders, "a") };
+            // A long remark (over 255 bytes a cell) widens its column only as far as a sheet allows.
+            string remark = string.Concat(Enumerable.Repeat("现场安装备注，", 15));
+            var fans = new List<Dictionary<string, string>> { Row(fanHeaders, "a"), Row(fanHeaders, remark) };
+            var accessories = new List<Dictionary<string, string>> { Row(accessoryHeaders, "a"), Row(accessoryHeaders, remark), Row(accessoryHeaders, "c") };
+            var belts = new List<Dictionary<string, string>> { Row(beltHeaders, remark) };
 
             XSSFWorkbook workbook = ExcelHelper.AcBuildSwitchData(fans, accessories, belts, "m³/h", "Pa");
 

@@ -29,6 +29,22 @@ namespace DalnoRio.Tests
             Assert.Equal(new[] { "设备编号", "流量(m³/h)", "压力(Pa)" }, dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             var cells = dt.Rows[0].ItemArray.Select(c => c.ToString()).ToArray();
             Assert.True(double.Parse(cells[1]) > 0 && double.Parse(cells[2]) > 0);
+
+            // A blank heading keeps its column, and a row wider than the headings keeps every cell.
+            var workbook = new XSSFWorkbook();
+            var sheet = workbook.CreateSheet();
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("设备编号");
+            sheet.GetRow(0).CreateCell(2).SetCellValue("压力(Pa)");
+            var row = sheet.CreateRow(2);
+            string[] values = { "F-1", "3000", "250", "备用" };
+            for (int i = 0; i < values.Length; i++)
+                row.CreateCell(i).SetCellValue(values[i]);
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var fs = File.Create(file)) workbook.Write(fs);
+            dt = ExcelHelper.ImportExcelFileForXlsx(file);
+            File.Delete(file);
+            Assert.Equal("压力(Pa)", dt.Columns[2].ColumnName);
+            Assert.Equal(values, dt.Rows[0].ItemArray.Select(c => c.ToString()));
         }
 
         [Fact]
@@ -38,7 +54,7 @@ namespace DalnoRio.Tests
             var rows = new List<Dictionary<string, string>>
             {
                 new Dictionary<string, string> { { "item", "1" }, { "Equipment no.", "" }, { "Equipment Type", "轴流" }, { "Air volume", "3000" } },
-                new Dictionary<string, string> { { "item", "2" }, { "Equipment no.", "" }, { "Equipment Type", "后倾离心" }, { "Air volume", "4500" } },
+                new Dictionary<string, string> { { "item", "2" }, { "Equipment no.", "" }, { "Equipment Type", string.Concat(Enumerable.Repeat("后倾离心风机，", 15)) }, { "Air volume", "4500" } },
             };
 
             XSSFWorkbook workbook = ExcelHelper.BuildSwitchData(rows, "m³/h", "Pa");

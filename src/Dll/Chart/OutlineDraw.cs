@@ -94,8 +94,9 @@ public class OutlineDraw: IDraw
     public void drawMark(Graphics graphics, int x1, int y1, int x2, int y2, string mark,
         int diffY = 0 , int diffX = 0, bool isRight = true, bool isTop = true)
     {
-        var bigArrow = new AdjustableArrowCap(4, 4, true);
-        var bigArrowPen = new Pen(Color.Black, 2);
+        using var bigArrow = new AdjustableArrowCap(4, 4, true);
+        using var bigArrowPen = new Pen(Color.Black, 2);
+        using var vertical = new StringFormat(StringFormatFlags.DirectionVertical);
         bigArrowPen.CustomEndCap = bigArrow;
         bigArrowPen.CustomStartCap = bigArrow;
 
@@ -132,14 +133,14 @@ public class OutlineDraw: IDraw
                 graphics.DrawString(mark, MARK_TEXT_FONT, Brushes.Black, 
                     (float)x1 + 4,
                     (float)Math.Min(y1, y2) + Math.Abs(y2 - y1) / 2 - (float)size.Width / 2,
-                    new StringFormat(StringFormatFlags.DirectionVertical));
+                    vertical);
             }
             else
             {
                 graphics.DrawString(mark, MARK_TEXT_FONT, Brushes.Black, 
                     (float)x1 - (float)size.Height - 4 + diffX,
                     (float)Math.Min(y1, y2) + Math.Abs(y2 - y1) / 2 - (float)size.Width / 2,
-                    new StringFormat(StringFormatFlags.DirectionVertical));
+                    vertical);
             }
         }
 
@@ -170,6 +171,7 @@ public class OutlineDraw: IDraw
         // Scales the nominal 12 point size by the DPI so marks keep a steady pixel size; at 96
         // DPI, 12 / (96 / 98) truncates to 12, and at 192 DPI it gives 6.
         var emSize = (int)(12.0 / (graphics.DpiX * 1.0 / 98));
+        MARK_TEXT_FONT.Dispose();
         MARK_TEXT_FONT = new Font("San Francisco", emSize);
 
         // Floor plans show a single panel, so the grid and space collapse to one fan whose space

@@ -389,10 +389,10 @@ namespace DalnoRio.Model.AC
                 {
                     // Replaces the plain default with the default item of the default type and
                     // brand. The dictionary indexer throws KeyNotFoundException if
-                    // DefaultMotorTypeCode has no entry, and motorAccessoryItem is null if nothing
-                    // matches.
+                    // DefaultMotorTypeCode has no entry; if nothing matches, no motor weight is
+                    // counted.
                     motorAccessoryItem = ACMotorAccessoryResults.FirstOrDefault(p => p.Parameters.TypeCode == SelectionFanItem.AcSelectionFanItem.DefaultMotorTypeCode && p.Parameters.Brand == DefaultMotorBrandCodes[SelectionFanItem.AcSelectionFanItem.DefaultMotorTypeCode] && p.Parameters.IsDefault.Equals("T", StringComparison.OrdinalIgnoreCase));
-                    motorWeight = Convert.ToDouble(motorAccessoryItem.Parameters.Weight);
+                    motorWeight = Convert.ToDouble(motorAccessoryItem?.Parameters.Weight);
                 }
             }
 
@@ -404,9 +404,9 @@ namespace DalnoRio.Model.AC
             if (resOtherAccessory != null && resOtherAccessory.Items != null)
             {
                 ACOtherAccessoryResults = resOtherAccessory.Items;
-                // Only the first returned accessory's weight is counted.
+                // Only the first returned accessory's weight is counted, none when the list is empty.
                 var otherAccessoryItem = ACOtherAccessoryResults.FirstOrDefault();
-                otherWeight = Convert.ToDouble(otherAccessoryItem.Parameters.Weight);
+                otherWeight = Convert.ToDouble(otherAccessoryItem?.Parameters.Weight);
             }
 
             string linkageCode = "";
@@ -418,8 +418,8 @@ namespace DalnoRio.Model.AC
             {
                 ACOutletModelInfoItems = resOutletInfo.Items;
                 // The linkage code comes from the first outlet item only. It stays "" when the
-                // call fails, which leads to the all-weights branch.
-                linkageCode = ACOutletModelInfoItems.FirstOrDefault().LinkageCode;
+                // call fails or has no item, which leads to the all-weights branch.
+                linkageCode = ACOutletModelInfoItems.FirstOrDefault()?.LinkageCode ?? "";
             }
 
             if (SelectionFanItem.AcSelectionFanItem.StructuralSchemeName == null || (SelectionFanItem.AcSelectionFanItem.StructuralSchemeName.Equals("A", StringComparison.OrdinalIgnoreCase)
@@ -471,31 +471,36 @@ namespace DalnoRio.Model.AC
                 if (DefaultMotorBrandCodes != null)
                 {
                     // DefaultMotorBrandCodes is not reloaded here, so this uses whatever a
-                    // previous load left. The same KeyNotFoundException and null rules apply as in
+                    // previous load left. The same KeyNotFoundException rule applies as in
                     // CaluActualWeight().
                     motorAccessoryItem = ACMotorAccessoryResults.FirstOrDefault(p => p.Parameters.TypeCode == SelectionFanItem.AcSelectionFanItem.DefaultMotorTypeCode && p.Parameters.Brand == DefaultMotorBrandCodes[SelectionFanItem.AcSelectionFanItem.DefaultMotorTypeCode] && p.Parameters.IsDefault.Equals("T", StringComparison.OrdinalIgnoreCase));
                 }
-                ACMotorBrandGroupModel aCMotorBrand = new ACMotorBrandGroupModel
+                // Without a default motor (none flagged, or none of the default type and brand) the
+                // row gets no motor group and no motor weight.
+                if (motorAccessoryItem != null)
                 {
-                    GroupName = motorAccessoryItem.Parameters.TypeCode,
-                    BrandName = motorAccessoryItem.Parameters.Brand,
-                    Specs = new List<ACMotorAccessoryItem>() { motorAccessoryItem.Parameters },
-                    SpecsName = new List<string>() { motorAccessoryItem.Parameters.Specs },
-                    Checked = true
-                };
-                // The current motor and spec names are set only when the chosen item is the
-                // default. Otherwise they stay null and the outline request below gets no motor
-                // name.
-                if (motorAccessoryItem.Parameters.IsDefault.Equals("T", StringComparison.OrdinalIgnoreCase))
-                {
-                    aCMotorBrand.CurrMotorName = motorAccessoryItem.Parameters.MotorFrameSize;
-                    aCMotorBrand.CurrSpecsName = motorAccessoryItem.Parameters.Specs;
-                }
+                    ACMotorBrandGroupModel aCMotorBrand = new ACMotorBrandGroupModel
+                    {
+                        GroupName = motorAccessoryItem.Parameters.TypeCode,
+                        BrandName = motorAccessoryItem.Parameters.Brand,
+                        Specs = new List<ACMotorAccessoryItem>() { motorAccessoryItem.Parameters },
+                        SpecsName = new List<string>() { motorAccessoryItem.Parameters.Specs },
+                        Checked = true
+                    };
+                    // The current motor and spec names are set only when the chosen item is the
+                    // default. Otherwise they stay null and the outline request below gets no motor
+                    // name.
+                    if (motorAccessoryItem.Parameters.IsDefault.Equals("T", StringComparison.OrdinalIgnoreCase))
+                    {
+                        aCMotorBrand.CurrMotorName = motorAccessoryItem.Parameters.MotorFrameSize;
+                        aCMotorBrand.CurrSpecsName = motorAccessoryItem.Parameters.Specs;
+                    }
 
-                // This must be assigned before the outline and belt requests, because both read
-                // the brand, type, spec and motor name from it.
-                this.ACMotorBrandGroupModel = aCMotorBrand;
-                motorWeight = Convert.ToDouble(motorAccessoryItem.Parameters.Weight);
+                    // This must be assigned before the outline and belt requests, because both read
+                    // the brand, type, spec and motor name from it.
+                    this.ACMotorBrandGroupModel = aCMotorBrand;
+                    motorWeight = Convert.ToDouble(motorAccessoryItem.Parameters.Weight);
+                }
             }
 
             // Reset on every call, so the list holds at most the first accessory returned.
@@ -522,8 +527,8 @@ namespace DalnoRio.Model.AC
             if (resOutletInfo != null && resOutletInfo.Base.Success && resOutletInfo.Items != null)
             {
                 ACOutletModelInfoItems = resOutletInfo.Items;
-                linkageCode = ACOutletModelInfoItems.FirstOrDefault().LinkageCode;
-                outletCode = ACOutletModelInfoItems.FirstOrDefault().OutletCode;
+                linkageCode = ACOutletModelInfoItems.FirstOrDefault()?.LinkageCode ?? "";
+                outletCode = ACOutletModelInfoItems.FirstOrDefault()?.OutletCode ?? "";
             }
 
             //存在机壳的 电机重量需求计算机壳 要触发一下

@@ -62,7 +62,7 @@ namespace DalnoRio.Model.AC
             {
                 _IsCheckedType = value;
                 ShowBrandtVisibility = value ? Visibility.Visible : Visibility.Collapsed;
-                RaisePropertyChanged(nameof(ACMotorAccessortItemGroupModel));
+                RaisePropertyChanged(nameof(IsCheckedType));
             }
         }
 
@@ -111,7 +111,7 @@ namespace DalnoRio.Model.AC
                     // Takes the frame size of the first entry in Specs whose Specs text matches
                     // exactly.
                     CurrMotorName = Specs.FirstOrDefault(p => p.Specs == value).MotorFrameSize;
-                    RaisePropertyChanged(nameof(ACMotorBrandGroupModel));
+                    RaisePropertyChanged(nameof(CurrSpecsName));
                     RaisePropertyChanged(nameof(CurrMotorName));
                 }
 

@@ -37,9 +37,8 @@ namespace DalnoRio.UserControl.AC
                 Growl.Error(new GrowlInfo { Message = Lang.CheckAltitudeTips, WaitTime = 1 });
                 return;
             }
-            // Uses the altitude to estimate the temperature (20 °C minus 6.5 °C per 1000 m), not
-            // the temperature box. For example, 1000 m gives 13.5 °C.
-            double T = 20.0 - 0.0065 * Convert.ToDouble(AltitudeTxtBox.Text);
+            // Uses the last temperature entered (20 °C until one is).
+            double T = Convert.ToDouble(ViewModelLocator.Instance.ACFanSmart.AcSmartSelectionBaseRequestModel.Temperature);
             // Pressure falls by a factor of 0.885 for every 1000 m. For example, 1000 m gives
             // about 89673 Pa.
             double P = 101325.0 * Math.Pow(0.885, Convert.ToDouble(AltitudeTxtBox.Text) / 1000.0);
@@ -48,7 +47,7 @@ namespace DalnoRio.UserControl.AC
             //计算得出目标工况空气密度
             ViewModelLocator.Instance.ACFanSmart.AcSmartSelectionBaseRequestModel.Altitude = AltitudeTxtBox.Text;
             // Scales 1.2 kg/m³ at 101325 Pa and 20 °C to the target conditions. For example, 1000
-            // m gives 1.2 × 0.885 × 293 / 286.5 ≈ 1.086.
+            // m at 20 °C gives 1.2 × 0.885 ≈ 1.062.
             ViewModelLocator.Instance.ACFanSmart.AcSmartSelectionBaseRequestModel.AirDensity = Math.Round(1.2 * P * 293.0 / 101325.0 / (T + 273.0), 3).ToString();
             // Listeners rebuild the selection request from the updated model.
             Messenger.Default.Send(true, MessageToken.RefreshAcSmartSelectionRequestModel); // 海拔温度都调整后触发 
@@ -83,8 +82,8 @@ namespace DalnoRio.UserControl.AC
             if (!double.TryParse(AltitudeTxtBox.Text, out altitude))
                 return;
 
-            // Here the temperature comes from the box, unlike the altitude handler. For example, 0
-            // m at 20 °C gives 1.2 × 293 / 293 = 1.200.
+            // Here the temperature comes from the box. For example, 0 m at 20 °C gives 1.2 × 293 /
+            // 293 = 1.200.
             double T = Convert.ToDouble(TemperatureTxtBox.Text);
             double P = 101325.0 * Math.Pow(0.885, Convert.ToDouble(AltitudeTxtBox.Text) / 1000.0);
 
@@ -167,7 +166,7 @@ namespace DalnoRio.UserControl.AC
 
         private void TemplateDownload_Click(object sender, RoutedEventArgs e)
         {
-            var sf = new System.Windows.Forms.SaveFileDialog();
+            using var sf = new System.Windows.Forms.SaveFileDialog();
             sf.FileName = "ac.smart.import.template.xlsx";
             // The engineering flag is compared as the string "true". The suggested name and the
             // copied template must follow the same flag.
@@ -187,7 +186,16 @@ namespace DalnoRio.UserControl.AC
                     path = AppDomain.CurrentDomain.BaseDirectory + "lib\\report\\pe.smart.import.template.xlsx";
                 }
                 // The third argument lets the copy overwrite a file the user picked in the dialog.
-                System.IO.File.Copy(path, sf.FileName ?? "", true);
+                // A file that cannot be written (open elsewhere, read-only) is reported, not thrown.
+                try
+                {
+                    System.IO.File.Copy(path, sf.FileName ?? "", true);
+                }
+                catch (Exception ex)
+                {
+                    Growl.Error(new GrowlInfo { Message = ex.Message, WaitTime = 2 });
+                    return;
+                }
                 HandyControl.Controls.MessageBox.Show(Lang.DownSuccess, Lang.Remind, MessageBoxButton.OK,
                     MessageBoxImage.Information);
             }

@@ -38,16 +38,15 @@ namespace DalnoRio.UserControl.AC
                 Growl.Error(new GrowlInfo { Message = Lang.CheckAltitudeTips, WaitTime = 1 });
                 return;
             }
-            // The temperature is derived from the altitude at 6.5 °C per 1000 m, starting from 20
-            // °C. For example, 1000 m gives 13.5 °C.
-            double T = 20.0 - 0.0065 * Convert.ToDouble(AltitudeTxtBox.Text);
+            // The temperature is the last one entered (20 °C until one is).
+            double T = Convert.ToDouble(ViewModelLocator.Instance.ACRightContent.SelectionFanRequestModel.Temperature);
             double P = 101325.0 * Math.Pow(0.885, Convert.ToDouble(AltitudeTxtBox.Text) / 1000.0);
 
             //rou_a=1.2*Pa*Ta/Pt/Tt 
             //计算得出目标工况空气密度
             ViewModelLocator.Instance.ACRightContent.SelectionFanRequestModel.Altitude = AltitudeTxtBox.Text;
-            // The result is rounded to three decimals. For example, 1000 m gives 1.2 × 0.885 × 293
-            // / 286.5 ≈ 1.086.
+            // The result is rounded to three decimals. For example, 1000 m at 20 °C gives 1.2 × 0.885
+            // ≈ 1.062.
             ViewModelLocator.Instance.ACRightContent.SelectionFanRequestModel.AirDensity = Math.Round(1.2 * P * 293.0 / 101325.0 / (T + 273.0), 3).ToString();
             Messenger.Default.Send(true, MessageToken.RefreshAcSelectionRequestModel); // 海拔温度都调整后触发 
         }

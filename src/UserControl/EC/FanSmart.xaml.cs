@@ -42,15 +42,14 @@ public partial class FanSmart
             return;
         }
 
-        // Temperature falls 0.0065 °C per metre from 20 °C at sea level, and pressure falls by a
+        // The temperature is the last one entered (20 °C until one is), and pressure falls by a
         // factor of 0.885 per 1000 m.
-        var temperature = 20 - 0.0065 * Convert.ToDouble(AltitudeTxtBox.Text);
+        var temperature = Convert.ToDouble(ViewModelLocator.Instance.ECFanSmart.SelectionFanRequestModel.Temperature);
         var pressure = 101325 * Math.Pow(0.885, Convert.ToDouble(AltitudeTxtBox.Text) / 1000);
 
         ViewModelLocator.Instance.ECFanSmart.SelectionFanRequestModel.Altitude = Convert.ToDouble(AltitudeTxtBox.Text);
         // The density is 1.2 kg/m³ corrected for pressure and for absolute temperature against 293
-        // K. For example, at 1000 m this gives 13.5 °C and 89673 Pa, so density ≈
-        // 1.2*0.885*293/286.5 ≈ 1.086.
+        // K. For example, at 1000 m and 20 °C this gives 89673 Pa, so density ≈ 1.2*0.885 ≈ 1.062.
         ViewModelLocator.Instance.ECFanSmart.SelectionFanRequestModel.Density =
             Math.Round(1.2 * pressure * 293 / 101325 / (temperature + 273), 3);
         Messenger.Default.Send(true, MessageToken.RefreshEcSmartSelectionRequestModel);
@@ -78,8 +77,8 @@ public partial class FanSmart
         }
 
         var temperature = Convert.ToDouble(TemperatureTxtBox.Text);
-        // This still reads the altitude box and would throw if that box is empty or not a number.
-        var pressure = 101325 * Math.Pow(0.885, Convert.ToDouble(AltitudeTxtBox.Text) / 1000);
+        // The last valid altitude, so an empty or unfinished altitude box does not stop the temperature.
+        var pressure = 101325 * Math.Pow(0.885, Convert.ToDouble(ViewModelLocator.Instance.ECFanSmart.SelectionFanRequestModel.Altitude) / 1000);
 
         ViewModelLocator.Instance.ECFanSmart.SelectionFanRequestModel.Temperature = Convert.ToDouble(TemperatureTxtBox.Text);
         ViewModelLocator.Instance.ECFanSmart.SelectionFanRequestModel.Density =
@@ -160,7 +159,7 @@ public partial class FanSmart
     private void TemplateDownload_Click(object sender, RoutedEventArgs e)
     {
         //创建一个保存文件对话框
-        SaveFileDialog saveFileDialog = new SaveFileDialog();
+        using SaveFileDialog saveFileDialog = new SaveFileDialog();
 
         saveFileDialog.FileName = "ec.smart.import.template.xlsx"; //默认文件名
         saveFileDialog.Filter = "Excel Files (*.xlsx)|*.xlsx";
@@ -168,8 +167,17 @@ public partial class FanSmart
         if (saveFileDialog.ShowDialog() == DialogResult.OK)
         {
             //保存到选择的位置
-            File.Copy(AppDomain.CurrentDomain.BaseDirectory + @"lib\report\ec.smart.import.template.xlsx",
-                saveFileDialog.FileName ?? "", true);
+            // A file that cannot be written (open elsewhere, read-only) is reported, not thrown.
+            try
+            {
+                File.Copy(AppDomain.CurrentDomain.BaseDirectory + @"lib\report\ec.smart.import.template.xlsx",
+                    saveFileDialog.FileName ?? "", true);
+            }
+            catch (Exception ex)
+            {
+                Growl.Error(new GrowlInfo { Message = ex.Message, WaitTime = 2 });
+                return;
+            }
 
             MessageBox.Show($"{Properties.Langs.Lang.DownSuccess}", $"{Properties.Langs.Lang.Remind}",
                 MessageBoxButton.OK, MessageBoxImage.Information, MessageBoxResult.None);

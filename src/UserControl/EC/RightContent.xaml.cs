@@ -37,12 +37,13 @@ namespace DalnoRio.UserControl.EC
                 return;
             }
             //计算空气密度
-            double resultTemperature = 20.0 - 0.0065 * Convert.ToDouble((sender as TextBox)!.Text);
+            // The temperature is the last one entered (20 °C until one is).
+            double resultTemperature = Convert.ToDouble(ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel.Temperature);
             // Pressure falls by a factor of 0.885 per 1000 m, so 1000 m gives about 89673 Pa.
             double resultPressure = 101325.0 * Math.Pow(0.885, Convert.ToDouble((sender as TextBox)!.Text) / 1000.0);
             ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel.Altitude = Convert.ToDouble((sender as TextBox)!.Text);
             // Density is 1.2 at 293 K and 101325 Pa, scaled by pressure and inverse temperature.
-            // At 0 m this gives 1.2, and at 1000 m it gives 1.086.
+            // At 20 °C, 0 m gives 1.2, and 1000 m gives 1.062.
             ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel.Density = Math.Round(1.2 * resultPressure * 293 / 101325 / (resultTemperature + 273), 3);
             // Other listeners rebuild the selection from the updated request model.
             Messenger.Default.Send(true, MessageToken.RefreshEcSelectionRequestModel);
@@ -66,9 +67,9 @@ namespace DalnoRio.UserControl.EC
             }
             //计算空气密度
             double resultTemperature = Convert.ToDouble(this.TemperatureTxtBox.Text);
-            // Pressure here comes from the altitude box, while temperature is taken as entered
-            // rather than derived from altitude.
-            double resultPressure = 101325.0 * Math.Pow(0.885, Convert.ToDouble(AltitudeTxtBox.Text) / 1000.0);
+            // Pressure here comes from the last valid altitude, so an empty or unfinished altitude
+            // box does not stop the temperature.
+            double resultPressure = 101325.0 * Math.Pow(0.885, Convert.ToDouble(ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel.Altitude) / 1000.0);
             ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel.Temperature = Convert.ToDouble((sender as TextBox)!.Text);
             ViewModelLocator.Instance.ECRightContent.SelectionFanRequestModel.Density = Math.Round(1.2 * resultPressure * 293 / 101325 / (resultTemperature + 273), 3);
             Messenger.Default.Send(true, MessageToken.RefreshEcSelectionRequestModel);

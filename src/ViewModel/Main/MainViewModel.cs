@@ -16,14 +16,18 @@ namespace DalnoRio.ViewModel.Main
 
         private void OpenWindow(string windowTag)
         {
-            // The main mask is shown before the dialog opens. Nothing in this method hides it
-            // again.
+            // The main mask is shown before the dialog opens; the dialog hides it when it closes, and
+            // it is hidden here when no dialog opens.
             Messenger.Default.Send(true, MessageToken.IsShowMainMask);
             // A null tag becomes an empty string. Only a result that is a Window is shown.
             if (AssemblyHelper.CreateInternalInstance(windowTag ?? "") is Window window)
             {
                 window.Owner = Application.Current.MainWindow;
                 window.ShowDialog();
+            }
+            else
+            {
+                Messenger.Default.Send(false, MessageToken.IsShowMainMask);
             }
         }
     }

@@ -40,6 +40,10 @@ namespace DalnoRio.ViewModel.Main
                 window.Owner = Application.Current.MainWindow;
                 window.ShowDialog();
             }
+            else
+            {
+                Messenger.Default.Send(false, MessageToken.IsShowMainMask);
+            }
         }
 
         public void OpenView(string viewName)
