@@ -121,8 +121,8 @@ namespace DalnoRio.Dll
             Stopwatch stopwatch = Stopwatch.StartNew();
             // The model is wrapped in the library's request shape before serializing. The log line
             // below records the unwrapped model.
-            var json = new ACFanSelectionRequst(request);
-            var rlt = IxbedorDllInterface.Invoke<ACFanSelectionRequst, ACFanSelectionResultResponse>(IxbedorDllInterface.AC_Selection, json);
+            var libraryRequest = new ACFanSelectionRequst(request);
+            var rlt = IxbedorDllInterface.Invoke<ACFanSelectionRequst, ACFanSelectionResultResponse>(IxbedorDllInterface.AC_Selection, libraryRequest);
             stopwatch.Stop();
             GlobalData.Instance.LogInfo("Selection", new object[] { "time", stopwatch.ElapsedMilliseconds, "request", JsonConvert.SerializeObject(request) });
             return rlt;
@@ -136,11 +136,11 @@ namespace DalnoRio.Dll
         public static ACBaseResponse<ACOtherAccessoryResult> OtherAccessoryItem(ACOtherAccessoryRequestModel request)
         {
             Stopwatch stopwatch = Stopwatch.StartNew();
-            var json = new BaseRequest<ACOtherAccessoryRequestModel>
+            var libraryRequest = new BaseRequest<ACOtherAccessoryRequestModel>
             {
                 Parameters = request
             };
-            var rlt = IxbedorDllInterface.Invoke<BaseRequest<ACOtherAccessoryRequestModel>, ACBaseResponse<ACOtherAccessoryResult>>(IxbedorDllInterface.AC_OtherAccessory, json);
+            var rlt = IxbedorDllInterface.Invoke<BaseRequest<ACOtherAccessoryRequestModel>, ACBaseResponse<ACOtherAccessoryResult>>(IxbedorDllInterface.AC_OtherAccessory, libraryRequest);
             stopwatch.Stop();
             GlobalData.Instance.LogInfo("OtherAccessoryItem", new object[] { "time", stopwatch.ElapsedMilliseconds, "request", JsonConvert.SerializeObject(request) });
 
@@ -155,11 +155,11 @@ namespace DalnoRio.Dll
         public static ACBaseResponse<ACMotorAccessoryResult> MotorAccessoryItem(ACMotorAccessoryRequestModel request)
         {
             Stopwatch stopwatch = Stopwatch.StartNew();
-            var json = new BaseRequest<ACMotorAccessoryRequestModel>
+            var libraryRequest = new BaseRequest<ACMotorAccessoryRequestModel>
             {
                 Parameters = request
             };
-            var rlt = IxbedorDllInterface.Invoke<BaseRequest<ACMotorAccessoryRequestModel>, ACBaseResponse<ACMotorAccessoryResult>>(IxbedorDllInterface.AC_MotorAccessory, json);
+            var rlt = IxbedorDllInterface.Invoke<BaseRequest<ACMotorAccessoryRequestModel>, ACBaseResponse<ACMotorAccessoryResult>>(IxbedorDllInterface.AC_MotorAccessory, libraryRequest);
             stopwatch.Stop();
             GlobalData.Instance.LogInfo("MotorAccessoryItem", new object[] { "time", stopwatch.ElapsedMilliseconds, "request", JsonConvert.SerializeObject(request) });
 
@@ -178,11 +178,11 @@ namespace DalnoRio.Dll
             // even if the native call throws.
             GlobalData.Instance.LogInfo("BeltPulleySelection", new object[] { "request", JsonConvert.SerializeObject(request) });
 
-            var json = new BaseRequest<BeltPulleySelectionRequestModel2>
+            var libraryRequest = new BaseRequest<BeltPulleySelectionRequest>
             {
-                Parameters = new BeltPulleySelectionRequestModel2(request)
+                Parameters = new BeltPulleySelectionRequest(request)
             };
-            var rlt = IxbedorDllInterface.Invoke<BaseRequest<BeltPulleySelectionRequestModel2>, ACBaseResponse<BeltPulleySelectionResponse>>(IxbedorDllInterface.AC_BeltPulleySelection, json);
+            var rlt = IxbedorDllInterface.Invoke<BaseRequest<BeltPulleySelectionRequest>, ACBaseResponse<BeltPulleySelectionResponse>>(IxbedorDllInterface.AC_BeltPulleySelection, libraryRequest);
 
             return rlt;
         }
@@ -195,11 +195,11 @@ namespace DalnoRio.Dll
         public static ACBaseResponse<ACOutletModelInfoItem> GetOutletModeInfo(ACOutletModeInfoRequest request)
         {
             Stopwatch stopwatch = Stopwatch.StartNew();
-            var json = new BaseRequest<ACOutletModeInfoRequest>
+            var libraryRequest = new BaseRequest<ACOutletModeInfoRequest>
             {
                 Parameters = request
             };
-            var rlt = IxbedorDllInterface.Invoke<BaseRequest<ACOutletModeInfoRequest>, ACBaseResponse<ACOutletModelInfoItem>>(IxbedorDllInterface.AC_GetOutletModeInfo, json);
+            var rlt = IxbedorDllInterface.Invoke<BaseRequest<ACOutletModeInfoRequest>, ACBaseResponse<ACOutletModelInfoItem>>(IxbedorDllInterface.AC_GetOutletModeInfo, libraryRequest);
             stopwatch.Stop();
             GlobalData.Instance.LogInfo("GetOutletModeInfo", new object[] { "time", stopwatch.ElapsedMilliseconds, "request", JsonConvert.SerializeObject(request) });
 
@@ -214,11 +214,11 @@ namespace DalnoRio.Dll
         public static ACOutlineDimensionItem GetOutlineDimension(ACOutlineDimensionRequest request)
         {
             Stopwatch stopwatch = Stopwatch.StartNew();
-            var json = new BaseRequest<ACOutlineDimensionRequest>
+            var libraryRequest = new BaseRequest<ACOutlineDimensionRequest>
             {
                 Parameters = request
             };
-            var rlt = IxbedorDllInterface.Invoke<BaseRequest<ACOutlineDimensionRequest>, ACOutlineDimensionItem>(IxbedorDllInterface.AC_GetOutlineDimension, json);
+            var rlt = IxbedorDllInterface.Invoke<BaseRequest<ACOutlineDimensionRequest>, ACOutlineDimensionItem>(IxbedorDllInterface.AC_GetOutlineDimension, libraryRequest);
             stopwatch.Stop();
             GlobalData.Instance.LogInfo("GetOutlineDimension", new object[] { "time", stopwatch.ElapsedMilliseconds, "request", JsonConvert.SerializeObject(request) });
 
@@ -260,7 +260,7 @@ namespace DalnoRio.Dll
 
         private static void GetBaseInfo()
         {
-            var response = IxbedorDllInterface.Invoke<BaseRequest<Dictionary<string, string>>, GetBaseInfoResponse>(IxbedorDllInterface.GetBaseInfo, new BaseRequest<Dictionary<string, string>>());
+            IxbedorDllInterface.Invoke<BaseRequest<Dictionary<string, string>>, GetBaseInfoResponse>(IxbedorDllInterface.GetBaseInfo, new BaseRequest<Dictionary<string, string>>());
         }
 
         /// <summary>

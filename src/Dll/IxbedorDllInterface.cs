@@ -100,7 +100,7 @@ namespace DalnoRio.Dll
         /// <summary>
         /// Matches every single-response entry point, so any of them can be passed to Invoke.
         /// </summary>
-        public delegate int DllFunc(byte[] request, ref IntPtr response1);
+        public delegate int DllFunc(byte[] request, ref IntPtr response);
 
         /// <summary>
         /// Serialises the request, calls the library, copies the response out, frees the native
@@ -120,8 +120,7 @@ namespace DalnoRio.Dll
             // 释放内存
             FreeString(response);
             // 反序列化
-            R res = JsonConvert.DeserializeObject<R>(result);
-            return res;
+            return JsonConvert.DeserializeObject<R>(result);
         }
         #endregion
         /// <summary>

@@ -23,8 +23,7 @@ namespace DalnoRio.Dll
                 FontDir = fontDir
             };
             // Invoke frees the native response string itself.
-            var result = IxbedorDllInterface.Invoke<LoadRequest, BaseResponse>(IxbedorDllInterface.EC_Load, request);
-            return result;
+            return IxbedorDllInterface.Invoke<LoadRequest, BaseResponse>(IxbedorDllInterface.EC_Load, request);
         }
         /// <summary>
         /// FileMode.Create overwrites any existing file. Copying starts at the input stream's
@@ -106,8 +105,7 @@ namespace DalnoRio.Dll
 
         public static SelectionResponse Selection(SelectionRequest request)
         {
-            var result = IxbedorDllInterface.Invoke<SelectionRequest, SelectionResponse>(IxbedorDllInterface.EC_Selection, request);
-            return result;
+            return IxbedorDllInterface.Invoke<SelectionRequest, SelectionResponse>(IxbedorDllInterface.EC_Selection, request);
         }
 
         public static string convertToString(IntPtr charData, int charLen)

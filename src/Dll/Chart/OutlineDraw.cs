@@ -15,12 +15,12 @@ public class OutlineDraw: IDraw
         "San Francisco",  
         12
     );
-    private Pen IMPELLER_COLOR = new (Color.DarkGray, 1);
-    private Pen PANEL_COLOR = new(Color.Black, 1)
+    private Pen IMPELLER_PEN = new (Color.DarkGray, 1);
+    private Pen PANEL_PEN = new(Color.Black, 1)
     {
         DashStyle = DashStyle.Dash
     };
-    private Pen BKLINE_COLOR = new (Color.Black, 1);
+    private Pen BKLINE_PEN = new (Color.Black, 1);
 
     // 直径（m)
     public double ImpellerDiameter;
@@ -79,8 +79,7 @@ public class OutlineDraw: IDraw
         }
         else
         {
-            var mayBeHeght = (int)(mayBeWidth / rateWH);
-            return (mayBeWidth, mayBeHeght);
+            return (mayBeWidth, (int)(mayBeWidth / rateWH));
         }
     }
 
@@ -113,13 +112,13 @@ public class OutlineDraw: IDraw
             if (isTop)
             {
                 graphics.DrawString(mark, MARK_TEXT_FONT, Brushes.Black,
-                    new PointF((float)x1 + Math.Abs(x2 - x1) / 2 - (float)size.Width / 2, 
-                        y1 + diffY - (float)size.Height - 4));
+                    new PointF((float)x1 + Math.Abs(x2 - x1) / 2 - size.Width / 2, 
+                        y1 + diffY - size.Height - 4));
             }
             else
             {
                 graphics.DrawString(mark, MARK_TEXT_FONT, Brushes.Black,
-                    new PointF((float)x1 + Math.Abs(x2 - x1) / 2 - (float)size.Width / 2, 
+                    new PointF((float)x1 + Math.Abs(x2 - x1) / 2 - size.Width / 2, 
                         y1 + diffY + 4));
             }
             
@@ -132,14 +131,14 @@ public class OutlineDraw: IDraw
                 // the line.
                 graphics.DrawString(mark, MARK_TEXT_FONT, Brushes.Black, 
                     (float)x1 + 4,
-                    (float)Math.Min(y1, y2) + Math.Abs(y2 - y1) / 2 - (float)size.Width / 2,
+                    (float)Math.Min(y1, y2) + Math.Abs(y2 - y1) / 2 - size.Width / 2,
                     vertical);
             }
             else
             {
                 graphics.DrawString(mark, MARK_TEXT_FONT, Brushes.Black, 
-                    (float)x1 - (float)size.Height - 4 + diffX,
-                    (float)Math.Min(y1, y2) + Math.Abs(y2 - y1) / 2 - (float)size.Width / 2,
+                    (float)x1 - size.Height - 4 + diffX,
+                    (float)Math.Min(y1, y2) + Math.Abs(y2 - y1) / 2 - size.Width / 2,
                     vertical);
             }
         }
@@ -159,14 +158,14 @@ public class OutlineDraw: IDraw
         // Wraps the WriteableBitmap back buffer without copying, so GDI+ draws straight into it;
         // this assumes the bitmap is 24bpp RGB and at least Width by Height, and it must stay
         // locked until the wrapper is disposed.
-        Bitmap myBitmap = new Bitmap(
+        Bitmap gdiBitmap = new Bitmap(
             Width,
             Height,
             bitmap.BackBufferStride,
             System.Drawing.Imaging.PixelFormat.Format24bppRgb,
             bitmap.BackBuffer);
 
-        var graphics = Graphics.FromImage(myBitmap);
+        var graphics = Graphics.FromImage(gdiBitmap);
         graphics.Clear(Color.White);
         // Scales the nominal 12 point size by the DPI so marks keep a steady pixel size; at 96
         // DPI, 12 / (96 / 98) truncates to 12, and at 192 DPI it gives 6.
@@ -195,7 +194,7 @@ public class OutlineDraw: IDraw
         var outRect = new Rectangle(startX, startY, fixWidth, fixHeight);
         
         graphics.DrawRectangle(
-            BKLINE_COLOR,
+            BKLINE_PEN,
             new Rectangle(startX, startY, fixWidth, fixHeight)
         );
         
@@ -230,7 +229,7 @@ public class OutlineDraw: IDraw
                     var cpY = (int)(startY + gapYPX + heightPX * j + heightPX / 2);
                     
                     graphics.DrawEllipse(
-                        IMPELLER_COLOR,
+                        IMPELLER_PEN,
                         new Rectangle(
                             cpX - impellerSize,
                             cpY - impellerSize,
@@ -246,7 +245,7 @@ public class OutlineDraw: IDraw
                         (int)widthPanelPX);
                     
                     graphics.DrawRectangle(
-                        PANEL_COLOR,
+                        PANEL_PEN,
                         innerRect
                     );
 
@@ -283,9 +282,7 @@ public class OutlineDraw: IDraw
         // it is complete.
         graphics.Flush();
         graphics.Dispose();
-        graphics = null;
-        myBitmap.Dispose();
-        myBitmap = null;
+        gdiBitmap.Dispose();
         
         this.bitmap.AddDirtyRect(new System.Windows.Int32Rect(0, 0, Width, Height));
 

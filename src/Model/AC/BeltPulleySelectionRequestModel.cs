@@ -75,11 +75,11 @@ namespace DalnoRio.Model.AC
         public string Motor { get; set; }
 
         /// <summary>
-        /// Stays a string and is copied to BeltPulleySelectionRequestModel2 unchanged.
+        /// Stays a string and is copied to BeltPulleySelectionRequest unchanged.
         /// </summary>
         public string BeSetFanSped { get; set; } = "true";
         /// <summary>
-        /// A bool here. In BeltPulleySelectionRequestModel2 it becomes "True" or "False", with a
+        /// A bool here. In BeltPulleySelectionRequest it becomes "True" or "False", with a
         /// capital letter.
         /// </summary>
         public bool BeSetFanSpedRt { get; set; }//是否自己设置转速
@@ -113,7 +113,7 @@ namespace DalnoRio.Model.AC
         /// </summary>
         public string MinL10 { get; set; } = "0"; //elt_factor_system
         /// <summary>
-        /// BeltPulleySelectionRequestModel2 has no such field, so this value is not copied into it.
+        /// BeltPulleySelectionRequest has no such field, so this value is not copied into it.
         /// </summary>
         public string MinL50 { get; set; } = "0";
         /// <summary>
@@ -126,7 +126,7 @@ namespace DalnoRio.Model.AC
     /// <summary>
     /// 皮带轮选型服务接口请求model
     /// </summary>
-    public class BeltPulleySelectionRequestModel2
+    public class BeltPulleySelectionRequest
     {
         /// <summary>
         /// 风机系列名称
@@ -236,7 +236,7 @@ namespace DalnoRio.Model.AC
         public string IsSmart { get; set; } //默认false
         public string NormalSpeedFlow { get; set; }
 
-        public BeltPulleySelectionRequestModel2()
+        public BeltPulleySelectionRequest()
         {
 
 
@@ -245,7 +245,7 @@ namespace DalnoRio.Model.AC
         /// Field-by-field copy. bool.ToString() gives capitalized text, unlike the lower-case
         /// "true"/"false" used elsewhere.
         /// </summary>
-        public BeltPulleySelectionRequestModel2(BeltPulleySelectionRequestModel model)
+        public BeltPulleySelectionRequest(BeltPulleySelectionRequestModel model)
         {
             SeriesName = model.SeriesName;
             SubType = model.SubType;
