@@ -58,14 +58,14 @@ namespace DalnoRio.Tools
             {
                 Stopwatch sw = Stopwatch.StartNew();
                 // Only the extension changes. For example, temp/a.dxf becomes temp/a.bmp.
-                string outpng = Path.ChangeExtension(replaceFileUrl, ".bmp");
+                string outBmp = Path.ChangeExtension(replaceFileUrl, ".bmp");
          
                 // Started by bare name, so it must be found by the normal executable search.
                 string filename = "dxfshow.exe";
                 // Height is passed before width.
-                string formatter = string.Format("\"{0}\" {1} {2} \"{3}\"", replaceFileUrl, height, width, outpng);
+                string arguments = string.Format("\"{0}\" {1} {2} \"{3}\"", replaceFileUrl, height, width, outBmp);
          
-                ProcessStartInfo info = new ProcessStartInfo(filename, formatter);
+                ProcessStartInfo info = new ProcessStartInfo(filename, arguments);
          
                 info.RedirectStandardOutput = true;
          
@@ -84,9 +84,9 @@ namespace DalnoRio.Tools
       
               
                 // Success only when the converter exits cleanly and the bitmap is there; else its output.
-                if (p.ExitCode != 0 || !File.Exists(outpng))
+                if (p.ExitCode != 0 || !File.Exists(outBmp))
                     return Tuple.Create<bool, string>(false, dxfImageUrl + "图片转换失败[" + res + "]");
-                return Tuple.Create<bool, string>( true , outpng);
+                return Tuple.Create<bool, string>( true , outBmp);
             }
             catch (Exception ex)
             {

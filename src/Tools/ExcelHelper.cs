@@ -32,9 +32,9 @@ namespace DalnoRio.Tools
             style.BorderRight = BorderStyle.None;//右边框
             //字体类型
             IFont font = workbook.CreateFont();
-            (font as XSSFFont).FontName = "宋体";
-            (font as XSSFFont).IsBold = true;
-            (font as XSSFFont).FontHeightInPoints = 15;//字体大小
+            font.FontName = "宋体";
+            font.IsBold = true;
+            font.FontHeightInPoints = 15;//字体大小
             // Each style gets its own font because a style shares whatever font it is given;
             // changing one shared font would alter every style using it.
             style.SetFont(font);
@@ -49,9 +49,9 @@ namespace DalnoRio.Tools
             style1.BorderRight = BorderStyle.None;//右边框
             //字体类型
             IFont font1 = workbook.CreateFont();
-            (font1 as XSSFFont).FontName = "宋体";
-            (font1 as XSSFFont).IsBold = true;
-            (font1 as XSSFFont).FontHeightInPoints = 9;//字体大小
+            font1.FontName = "宋体";
+            font1.IsBold = true;
+            font1.FontHeightInPoints = 9;//字体大小
             style1.SetFont(font1);
 
             XSSFCellStyle style2 = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -64,8 +64,8 @@ namespace DalnoRio.Tools
             style2.BorderRight = BorderStyle.None;//右边框
             //字体类型
             IFont font2 = workbook.CreateFont();
-            (font2 as XSSFFont).FontName = "宋体";
-            (font2 as XSSFFont).FontHeightInPoints = 9;//字体大小
+            font2.FontName = "宋体";
+            font2.FontHeightInPoints = 9;//字体大小
             style2.SetFont(font2);
 
             // 在工作表中创建一个新的行
@@ -136,9 +136,9 @@ namespace DalnoRio.Tools
             head_style.VerticalAlignment = VerticalAlignment.Center; //垂直位置
             //字体类型
             IFont hfont = workbook.CreateFont();
-            (hfont as XSSFFont).FontName = "宋体";
-            (hfont as XSSFFont).IsBold = true;
-            (hfont as XSSFFont).FontHeightInPoints = 9;//字体大小
+            hfont.FontName = "宋体";
+            hfont.IsBold = true;
+            hfont.FontHeightInPoints = 9;//字体大小
             head_style.SetFont(hfont);
 
             // The Chinese header in row 8 and the English header in row 9 are positional pairs;
@@ -329,9 +329,9 @@ namespace DalnoRio.Tools
             style.BorderRight = BorderStyle.None;//右边框
             //字体类型
             IFont font = workbook.CreateFont();
-            (font as XSSFFont).FontName = "宋体";
-            (font as XSSFFont).IsBold = true;
-            (font as XSSFFont).FontHeightInPoints = 15;//字体大小
+            font.FontName = "宋体";
+            font.IsBold = true;
+            font.FontHeightInPoints = 15;//字体大小
             style.SetFont(font);
 
             XSSFCellStyle style1 = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -344,9 +344,9 @@ namespace DalnoRio.Tools
             style1.BorderRight = BorderStyle.Thin;//右边框
             //字体类型
             IFont font1 = workbook.CreateFont();
-            (font1 as XSSFFont).FontName = "宋体";
-            (font1 as XSSFFont).IsBold = true;
-            (font1 as XSSFFont).FontHeightInPoints = 9;//字体大小
+            font1.FontName = "宋体";
+            font1.IsBold = true;
+            font1.FontHeightInPoints = 9;//字体大小
             style1.SetFont(font1);
 
             XSSFCellStyle style2 = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -359,8 +359,8 @@ namespace DalnoRio.Tools
             style2.BorderRight = BorderStyle.Thin;//右边框
             //字体类型
             IFont font2 = workbook.CreateFont();
-            (font2 as XSSFFont).FontName = "宋体";
-            (font2 as XSSFFont).FontHeightInPoints = 9;//字体大小
+            font2.FontName = "宋体";
+            font2.FontHeightInPoints = 9;//字体大小
             style2.SetFont(font2);
 
             // 在工作表中创建一个新的行
@@ -428,9 +428,9 @@ namespace DalnoRio.Tools
             head_style.BorderRight = BorderStyle.Thin;//右边框
             //字体类型
             IFont hfont = workbook.CreateFont();
-            (hfont as XSSFFont).FontName = "宋体";
-            (hfont as XSSFFont).IsBold = true;
-            (hfont as XSSFFont).FontHeightInPoints = 9;//字体大小
+            hfont.FontName = "宋体";
+            hfont.IsBold = true;
+            hfont.FontHeightInPoints = 9;//字体大小
             head_style.SetFont(hfont);
 
             List<string> strList = new List<string>();

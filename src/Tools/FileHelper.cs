@@ -12,7 +12,7 @@ namespace DalnoRio.Tools
     {
         public static bool SaveFileDta(string fileName, string data)
         {
-            string selectedFolderPath = "";
+            string selectedFilePath = "";
             using System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
             sfd.Title = "保存工程";
             // A millisecond timestamp is appended, e.g. "fan_20240101120000123", so repeated saves
@@ -20,17 +20,17 @@ namespace DalnoRio.Tools
             sfd.FileName = fileName + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
             sfd.DefaultExt = ".dta";
             sfd.Filter = "*|*.dta";
-            var sda = sfd.ShowDialog();
+            var result = sfd.ShowDialog();
             // Any other result, including Cancel, returns false and writes nothing.
-            if (sda == System.Windows.Forms.DialogResult.OK || sda == System.Windows.Forms.DialogResult.Yes)
+            if (result == System.Windows.Forms.DialogResult.OK || result == System.Windows.Forms.DialogResult.Yes)
             {
-                selectedFolderPath = sfd.FileName;
+                selectedFilePath = sfd.FileName;
             }
             else
             {
                 return false;
             }
-            File.WriteAllText(selectedFolderPath, data);
+            File.WriteAllText(selectedFilePath, data);
             return true;
         }
 

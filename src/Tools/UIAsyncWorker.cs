@@ -104,9 +104,9 @@ namespace DalnoRio.Tools
             {
                 // The old job is only signalled, not joined; it keeps running until its action
                 // checks the token.
-                if (workers.TryGetValue(name, out UIAsyncWorker uIAsyncWorker))
+                if (workers.TryGetValue(name, out UIAsyncWorker previous))
                 {
-                    uIAsyncWorker.CancellationTokenSource.Cancel();
+                    previous.CancellationTokenSource.Cancel();
                 }
 
                 workers.Remove(name);
