@@ -208,9 +208,7 @@ namespace DalnoRio
 
         private async void Application_Startup(object sender, System.Windows.StartupEventArgs e)
         {
-            var checkResult = await checker.CheckForUpdatesAsync();
-
-            VersionInfo versionInfo = checkResult;
+            VersionInfo versionInfo = await checker.CheckForUpdatesAsync();
             if (versionInfo.IsUpdateAvailable)
             {
                 Growl.Ask(Lang.RemindOfVersionUpdate, isConfirmed =>

@@ -634,13 +634,13 @@ namespace DalnoRio.Model.AC
                         };
                         if (DefaultMotorBrandCodes == null || DefaultMotorBrandCodes.Count() == 0)
                         {
-                            brandItem.Checked = index == 0 ? true : false;
+                            brandItem.Checked = index == 0;
                         }
                         else
                         {
                             // With default brand codes, every type code in the results must be a
                             // key, or the indexer throws KeyNotFoundException.
-                            brandItem.Checked = DefaultMotorBrandCodes[item.Parameters.TypeCode] == item.Parameters.Brand ? true : false;
+                            brandItem.Checked = DefaultMotorBrandCodes[item.Parameters.TypeCode] == item.Parameters.Brand;
                         }
                         // When several specs of a brand are marked default, the last one read
                         // becomes the current spec.
@@ -654,7 +654,7 @@ namespace DalnoRio.Model.AC
                         dict[item.Parameters.TypeCode] = new ACMotorAccessortItemGroupModel
                         {
                             TypeName = isCn ? item.Parameters.TypeCnName : item.Parameters.TypeEnName,
-                            IsCheckedType = SelectionFanItem.AcSelectionFanItem.DefaultMotorTypeCode == item.Parameters.TypeCode ? true : false,
+                            IsCheckedType = SelectionFanItem.AcSelectionFanItem.DefaultMotorTypeCode == item.Parameters.TypeCode,
                             ShowBrandtVisibility = SelectionFanItem.AcSelectionFanItem.DefaultMotorTypeCode == item.Parameters.TypeCode ? Visibility.Visible : Visibility.Collapsed,
                             Brands = new ObservableCollection<ACMotorBrandGroupModel>()
                             {
@@ -678,7 +678,7 @@ namespace DalnoRio.Model.AC
                         }
                         else
                         {
-                            var tBrandItem = new ACMotorBrandGroupModel
+                            var newBrandItem = new ACMotorBrandGroupModel
                             {
                                 GroupName = item.Parameters.TypeCode,
                                 BrandName = item.Parameters.Brand,
@@ -687,18 +687,18 @@ namespace DalnoRio.Model.AC
                             };
                             if (DefaultMotorBrandCodes == null || DefaultMotorBrandCodes.Count() == 0)
                             {
-                                tBrandItem.Checked = index == 0 ? true : false;
+                                newBrandItem.Checked = index == 0;
                             }
                             else
                             {
-                                tBrandItem.Checked = DefaultMotorBrandCodes[item.Parameters.TypeCode] == item.Parameters.Brand ? true : false;
+                                newBrandItem.Checked = DefaultMotorBrandCodes[item.Parameters.TypeCode] == item.Parameters.Brand;
                             }
                             if (item.Parameters.IsDefault.Equals("T", StringComparison.OrdinalIgnoreCase))
                             {
-                                tBrandItem.CurrMotorName = item.Parameters.MotorFrameSize;
-                                tBrandItem.CurrSpecsName = item.Parameters.Specs;
+                                newBrandItem.CurrMotorName = item.Parameters.MotorFrameSize;
+                                newBrandItem.CurrSpecsName = item.Parameters.Specs;
                             }
-                            dict[item.Parameters.TypeCode].Brands.Add(tBrandItem);
+                            dict[item.Parameters.TypeCode].Brands.Add(newBrandItem);
                         }
                     }
                     index++;

@@ -33,15 +33,15 @@ namespace DalnoRio.ViewModel.AC
         /// </summary>
         public void SelectionResultChanged(ACFanSelectionRequestModel request, List<AcSelectionResultItem> items)
         {
-            var temp = new List<ACFanDisplayModel>();
+            var rows = new List<ACFanDisplayModel>();
             foreach (var item in items)
             {
-                var row = CreateRow(temp.Count + 1, request, item, temp.Count == 0);
+                var row = CreateRow(rows.Count + 1, request, item, rows.Count == 0);
                 row.CaluActualWeight();
-                temp.Add(row);
+                rows.Add(row);
             }
-            DataList = temp;
-            SelectedItem = temp.FirstOrDefault();
+            DataList = rows;
+            SelectedItem = rows.FirstOrDefault();
         }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace DalnoRio.ViewModel.EC
             }
             #endregion
 
-            List<FanDisplayModel> temp = new();
+            List<FanDisplayModel> rows = new();
 
             // Each column's best value is found once over the whole result set; a row is
             // highlighted when its own value equals it exactly, so ties all turn green and a value
@@ -110,7 +110,7 @@ namespace DalnoRio.ViewModel.EC
                 // Colour slots are taken by position: rows 1 to 15 use their own entry, and every
                 // later row reuses the last entry, so from the sixteenth row on the colours
                 // repeat. The three colour lists need at least fifteen entries each.
-                FanDisplayModel itemz = new FanDisplayModel()
+                FanDisplayModel row = new FanDisplayModel()
                 {
                     SelectionItem = item,
                     PowerVoltageRange = item.Model.Power,
@@ -163,15 +163,15 @@ namespace DalnoRio.ViewModel.EC
                     WallSpaceWidth = inputRequest.SpaceWidth,
                     WallSpaceHeight = inputRequest.SpaceHeight
                 };
-                temp.Add(itemz);
+                rows.Add(row);
             }
             // The display list, the source items and the selection are set together, so the first
             // row always refers to the first source item.
-            DataList = temp;
+            DataList = rows;
             FanItemList = GlobalData.Instance.EcFanCurrSelectionItemResult;
             // The first row is preselected, and it is sent on both the selection token and the
             // check box token so that both kinds of listener start from the same fan.
-            SelectedItem = temp.First();
+            SelectedItem = rows.First();
             Messenger.Default.Send(SelectedItem, MessageToken.EcSelectionFanModel);
             Messenger.Default.Send(SelectedItem, MessageToken.EcCheckBoxSelectionFanModel);
         }
