@@ -144,16 +144,16 @@ namespace DalnoRio.UserControl.AC
 
         private void OutlineImg_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            var settingEcCurrPage = "UserControl.AC.CadShowMax";
+            var outlineMaxControlPath = "UserControl.AC.CadShowMax";
             // The dialog is built by type name; when the name cannot be resolved the result is
             // null and nothing is shown.
-            var window = AssemblyHelper.CreateInternalInstance(settingEcCurrPage) as System.Windows.Window;
+            var window = AssemblyHelper.CreateInternalInstance(outlineMaxControlPath) as System.Windows.Window;
             if (window is not null)
             {
                 // The main mask is shown before the modal dialog opens; ShowDialog blocks until
                 // the dialog closes.
                 Messenger.Default.Send<bool>(true, MessageToken.IsShowMainMask);
-                Messenger.Default.Send<string>(settingEcCurrPage, MessageToken.SettingEcCurrPage);
+                Messenger.Default.Send<string>(outlineMaxControlPath, MessageToken.SettingEcCurrPage);
 
                 // The dialog is sized to 80% of the main window, e.g. 1600 by 900 gives 1280 by
                 // 720.

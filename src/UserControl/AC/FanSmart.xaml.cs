@@ -31,8 +31,7 @@ namespace DalnoRio.UserControl.AC
         {
             // Runs on every keystroke. Empty or unparsable text shows an error and leaves the
             // model's altitude and density unchanged.
-            double R;
-            if (string.IsNullOrEmpty(AltitudeTxtBox.Text) || !double.TryParse(AltitudeTxtBox.Text, out R))
+            if (string.IsNullOrEmpty(AltitudeTxtBox.Text) || !double.TryParse(AltitudeTxtBox.Text, out _))
             {
                 Growl.Error(new GrowlInfo { Message = Lang.CheckAltitudeTips, WaitTime = 1 });
                 return;
@@ -69,8 +68,7 @@ namespace DalnoRio.UserControl.AC
                 return;
             }
 
-            double R;
-            if (!double.TryParse(TemperatureTxtBox.Text, out R))
+            if (!double.TryParse(TemperatureTxtBox.Text, out _))
             {
                 Growl.Error(new GrowlInfo { Message = Lang.CheckTemperatureTips, WaitTime = 1 });
                 return;
@@ -78,8 +76,7 @@ namespace DalnoRio.UserControl.AC
 
             // Without a valid altitude the pressure cannot be computed, so the density is left as
             // it was, with no message.
-            double altitude;
-            if (!double.TryParse(AltitudeTxtBox.Text, out altitude))
+            if (!double.TryParse(AltitudeTxtBox.Text, out _))
                 return;
 
             // Here the temperature comes from the box. For example, 0 m at 20 °C gives 1.2 × 293 /
@@ -111,7 +108,7 @@ namespace DalnoRio.UserControl.AC
                     e.Handled = true;
                 }
             }
-            catch (Exception error)
+            catch (Exception)
             {
 
             }

@@ -47,7 +47,7 @@ namespace DalnoRio.UserControl.AC
         /// </summary>
         private void SetCheckBox(SubFanSeries currSubFanSeries)
         {
-            bool flag = false;
+            bool changed = false;
 
             if (currSubFanSeries.Name == Lang.Default) //点击的是默认
             {
@@ -55,14 +55,14 @@ namespace DalnoRio.UserControl.AC
                 {
                     if (fanSeries.Name == currSubFanSeries.MenuItemModel.Series)//系列
                     {
-                        foreach (var vFanSerie in fanSeries.SubFanSeries)
+                        foreach (var subFanSeries in fanSeries.SubFanSeries)
                         {
-                            if (vFanSerie.Name != Lang.Default && vFanSerie.IsSelected && currSubFanSeries.IsSelected) //如果当前点击的是默认，则试着选中默认下其他的选项取消选中,排除取消选中的情况
+                            if (subFanSeries.Name != Lang.Default && subFanSeries.IsSelected && currSubFanSeries.IsSelected) //如果当前点击的是默认，则试着选中默认下其他的选项取消选中,排除取消选中的情况
                             {
                                 // If clearing this box fires its Unchecked handler, that call
                                 // changes nothing because the box is no longer selected.
-                                vFanSerie.IsSelected = false;
-                                flag = true;
+                                subFanSeries.IsSelected = false;
+                                changed = true;
                             }
                         }
                         // Only the first series whose name matches the clicked item's series is
@@ -77,12 +77,12 @@ namespace DalnoRio.UserControl.AC
                 {
                     if (fanSeries.Name == currSubFanSeries.MenuItemModel.Series) //系列
                     {
-                        foreach (var vFanSerie in fanSeries.SubFanSeries)
+                        foreach (var subFanSeries in fanSeries.SubFanSeries)
                         {
-                            if (vFanSerie.Name == Lang.Default && vFanSerie.IsSelected && currSubFanSeries.IsSelected) //如果默认下为选中状态，则选中默认下的项取消选中,排除取消选中的情况
+                            if (subFanSeries.Name == Lang.Default && subFanSeries.IsSelected && currSubFanSeries.IsSelected) //如果默认下为选中状态，则选中默认下的项取消选中,排除取消选中的情况
                             {
-                                vFanSerie.IsSelected = false;
-                                flag = true;
+                                subFanSeries.IsSelected = false;
+                                changed = true;
                             }
                         }
                         break;
@@ -91,7 +91,7 @@ namespace DalnoRio.UserControl.AC
             }
 
             // Sent only when another box was actually cleared, not on every click.
-            if (flag) //说明发生了修改，那么把修改的信号发出去
+            if (changed) //说明发生了修改，那么把修改的信号发出去
             {
                 Messenger.Default.Send(true, MessageToken.AcChangeFanSeriesChecked);
             }

@@ -31,9 +31,8 @@ namespace DalnoRio.UserControl.AC
         /// <param name="e"></param>
         private void AltitudeTxtBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double R;
             // Runs on every keystroke. Invalid text shows an error and leaves the model unchanged.
-            if (string.IsNullOrEmpty(AltitudeTxtBox.Text) || !double.TryParse(AltitudeTxtBox.Text, out R))
+            if (string.IsNullOrEmpty(AltitudeTxtBox.Text) || !double.TryParse(AltitudeTxtBox.Text, out _))
             {
                 Growl.Error(new GrowlInfo { Message = Lang.CheckAltitudeTips, WaitTime = 1 });
                 return;
@@ -63,16 +62,14 @@ namespace DalnoRio.UserControl.AC
                 return;
             }
 
-            double R;
-            if (!double.TryParse(TemperatureTxtBox.Text, out R))
+            if (!double.TryParse(TemperatureTxtBox.Text, out _))
             {
                 Growl.Error(new GrowlInfo { Message = Lang.CheckTemperatureTips, WaitTime = 1 });
                 return;
             }
 
-            double altitude;
             // Without a parsable altitude, the density stays unchanged and no message is shown.
-            if (!double.TryParse(AltitudeTxtBox.Text, out altitude))
+            if (!double.TryParse(AltitudeTxtBox.Text, out _))
                 return;
 
             // At 0 m and 20 °C this gives exactly 1.200.
@@ -99,7 +96,7 @@ namespace DalnoRio.UserControl.AC
                     e.Handled = true;
                 }
             }
-            catch (Exception error)
+            catch (Exception)
             {
 
             }
@@ -113,7 +110,7 @@ namespace DalnoRio.UserControl.AC
         {
             // Reacts only when the clicked border is bound to an outlet show item, and ignores
             // anything else.
-            if (sender is Border targe && targe.DataContext is ACOutletModelInfoShowItem data)
+            if (sender is Border border && border.DataContext is ACOutletModelInfoShowItem data)
             {
                 ViewModelLocator.Instance.ACRightContent.OuletCommand.Execute(data);
             }
@@ -121,7 +118,7 @@ namespace DalnoRio.UserControl.AC
         private void linkBorder_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Reacts only when the clicked border is bound to an outlet info item.
-            if (sender is Border targe && targe.DataContext is ACOutletModelInfoItem data)
+            if (sender is Border border && border.DataContext is ACOutletModelInfoItem data)
             {
                 ViewModelLocator.Instance.ACRightContent.LinkCommand.Execute(data);
             }

@@ -235,10 +235,9 @@ public partial class FanDetail
             }
             else
             {
-                var (X, Y) = GetValueByPx(position.X, position.Y);
                 // A negative result means the pointer is in the margin, left of or below the plot
                 // area, so the label is cleared.
-                if (X < 0 || Y < 0)
+                if (componentX < 0 || componentY < 0)
                 {
                     textBlock.Text = "";
                     return;

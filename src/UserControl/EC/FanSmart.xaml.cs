@@ -179,7 +179,7 @@ public partial class FanSmart
                 return;
             }
 
-            MessageBox.Show($"{Properties.Langs.Lang.DownSuccess}", $"{Properties.Langs.Lang.Remind}",
+            MessageBox.Show(Properties.Langs.Lang.DownSuccess, Properties.Langs.Lang.Remind,
                 MessageBoxButton.OK, MessageBoxImage.Information, MessageBoxResult.None);
         }
     }

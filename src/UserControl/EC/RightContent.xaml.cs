@@ -27,7 +27,7 @@ namespace DalnoRio.UserControl.EC
         {
             // An empty or non-numeric altitude shows an error toast and leaves the previous
             // altitude and density unchanged in the request model.
-            if (string.IsNullOrEmpty((sender as TextBox).Text) || !double.TryParse((sender as TextBox).Text, out double num))
+            if (string.IsNullOrEmpty((sender as TextBox).Text) || !double.TryParse((sender as TextBox).Text, out _))
             {
                 Growl.Error(new GrowlInfo
                 {
@@ -55,8 +55,8 @@ namespace DalnoRio.UserControl.EC
         private void TemperatureTxtBox_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             // A lone "-" is skipped without a toast, as is an empty box.
-            if ((string.IsNullOrEmpty((sender as TextBox).Text) || null == (sender as TextBox).Text) || (sender as TextBox).Text == "-") return;
-            if (string.IsNullOrEmpty((sender as TextBox).Text) || !double.TryParse((sender as TextBox).Text, out double num))
+            if (string.IsNullOrEmpty((sender as TextBox).Text) || (sender as TextBox).Text == "-") return;
+            if (string.IsNullOrEmpty((sender as TextBox).Text) || !double.TryParse((sender as TextBox).Text, out _))
             {
                 Growl.Error(new GrowlInfo
                 {
@@ -88,7 +88,7 @@ namespace DalnoRio.UserControl.EC
                     if (value >= 0.0) return;
                 e.Handled = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }

@@ -78,7 +78,7 @@ namespace DalnoRio.UserControl.EC
                 // The handler removes itself, so each click keeps no handler on this animation
                 // after it runs.
                 animation.Completed -= onCompleted;
-                RightMainContent.RenderTransform.SetCurrentValue(TranslateTransform.XProperty, (double)targetValue);
+                RightMainContent.RenderTransform.SetCurrentValue(TranslateTransform.XProperty, targetValue);
                 RightMainContent.BorderThickness = new Thickness(0);
                 Grid.SetColumn(MainContent, 0);
                 Grid.SetColumnSpan(MainContent, 3);
@@ -103,7 +103,7 @@ namespace DalnoRio.UserControl.EC
             onCompleted = (d, args) =>
             {
                 animation.Completed -= onCompleted;
-                RightMainContent.RenderTransform.SetCurrentValue(TranslateTransform.XProperty, (double)targetValue);
+                RightMainContent.RenderTransform.SetCurrentValue(TranslateTransform.XProperty, targetValue);
                 RightMainContent.BorderThickness = new Thickness(1);
                 Grid.SetColumn(MainContent, 0);
                 Grid.SetColumnSpan(MainContent, 1);
@@ -136,12 +136,12 @@ namespace DalnoRio.UserControl.EC
                 PQDisplayImage.Height = newHeight;
 
                 // 获取SingleFan视图模型
-                var ec = ViewModelLocator.Instance.SingleFan;
+                var singleFan = ViewModelLocator.Instance.SingleFan;
                 // 更新SingleFan视图模型中的PQ图像宽度和高度
-                ec.PQWidth = newWidth;
+                singleFan.PQWidth = newWidth;
                 // The view model gets the size before the message goes out, so listeners see the
                 // new values.
-                ec.PQHeight = newHeight;
+                singleFan.PQHeight = newHeight;
 
                 // 发送消息，通知其他组件性能曲线图像大小已经改变
                 Messenger.Default.Send(true, MessageToken.EcPQImageSizeChanged);
@@ -163,10 +163,10 @@ namespace DalnoRio.UserControl.EC
                 MixDisplayImage.Height = newHeight;
 
                 // 获取SingleFan视图模型
-                var ec = ViewModelLocator.Instance.SingleFan;
+                var singleFan = ViewModelLocator.Instance.SingleFan;
                 // 更新SingleFan视图模型中的混合图像宽度和高度
-                ec.MixWidth = newWidth;
-                ec.MixHeight = newHeight;
+                singleFan.MixWidth = newWidth;
+                singleFan.MixHeight = newHeight;
 
                 // 发送消息，通知其他组件混合图像大小已经改变
                 Messenger.Default.Send(true, MessageToken.EcMixImageSizeChanged);
