@@ -229,7 +229,7 @@ static bool evaluate(const ModelRef& ref, const Duty& d, json& item, std::string
 
     // Sound power from the model's specific sound level, spread over the octave bands.
     double lw = num(m, "SpecificSound") + 10 * std::log10(q) + 20 * std::log10(pt), sumA = 0;
-    json spectrum = list(ac, "NoiseSpectrum");
+    const json& spectrum = list(ac, "NoiseSpectrum");
     for (int i = 0; i < 8 && i < int(spectrum.size()); i++) {
         double b = lw + spectrum[i].get<double>(), ba = b + A_WEIGHT[i];
         item["dB_" + std::to_string(i + 1)] = fmt(b, 1);
@@ -561,20 +561,20 @@ IXB_API int AC_BeltPulleySelection(const unsigned char* request, char** response
         double bestErr = 1e300;
         for (double d : PULLEYS) {
             if (d < bt.minDiam) continue;
-            double want = d * nm / nf, big = PULLEYS[0];
+            double want = d * nm / nf, fanDiam = PULLEYS[0];
             for (double D : PULLEYS)
-                if (std::fabs(D - want) < std::fabs(big - want)) big = D;
-            double nActual = nm * d / big, err = std::fabs(nActual - nf);
+                if (std::fabs(D - want) < std::fabs(fanDiam - want)) fanDiam = D;
+            double nActual = nm * d / fanDiam, err = std::fabs(nActual - nf);
             double v = PI * d * nm / 60000;
-            if (err > tol || v > vmax || c < 0.7 * (d + big) || c > 2 * (d + big) || err >= bestErr) continue;
+            if (err > tol || v > vmax || c < 0.7 * (d + fanDiam) || c > 2 * (d + fanDiam) || err >= bestErr) continue;
             int belts = int(std::ceil(power * 1.2 / (bt.kwPerMs * v)));
             double fe = power * 1000 / v, load = 2 * fe;
             double l10 = std::pow(num(m, "BearLoad") / load, 3) * 1e6 / (60 * nActual);
             if (belts > 8 || l10 < minL10) continue;
-            double len = 2 * c + PI * (big + d) / 2 + (big - d) * (big - d) / (4 * c);
+            double len = 2 * c + PI * (fanDiam + d) / 2 + (fanDiam - d) * (fanDiam - d) / (4 * c);
             bestErr = err;
             best = {{"ActualFanSpeed", fmt(nActual)}, {"BeltCount", std::to_string(belts)}, {"BeltLength", fmt(len)}, {"BeltMoveSpeed", fmt(v)}, {"BeltType", bt.name},
-                {"CenterDistance", fmt(c, 0)}, {"FanConeSleeve", str(m, "ShaftDiameter")}, {"FanDiam", fmt(big, 0)}, {"FanSpeedDiff", fmt(nActual - nf)},
+                {"CenterDistance", fmt(c, 0)}, {"FanConeSleeve", str(m, "ShaftDiameter")}, {"FanDiam", fmt(fanDiam, 0)}, {"FanSpeedDiff", fmt(nActual - nf)},
                 {"MotorConeSleeve", str(*motor, "ShaftDiameter")}, {"MotorDiam", fmt(d, 0)}, {"L10", fmt(l10)}};
         }
         if (!best.is_null()) items.push_back(json{{"Datas", best}});

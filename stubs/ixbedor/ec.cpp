@@ -84,17 +84,17 @@ static json test_point(const json& model, double q, double r, double rho, bool w
     double ps = d * r * r * at(pts, q0, "Ps");
     double pv = velocity_pressure(model, q, rho);
     double w = d * r * r * r * at(pts, q0, "W");
-    double i = d * r * r * r * at(pts, q0, "I");
+    double current = d * r * r * r * at(pts, q0, "I");
     json point = {{"Q", q}, {"Ps", ps}, {"Pv", pv}, {"Pt", ps + pv}, {"Wcmi", w / 1000},
                   {"ntcmi", w > 0 ? q * (ps + pv) / w * 100 : 0}, {"nscmi", w > 0 ? q * ps / w * 100 : 0},
-                  {"I", i}, {"N", int(std::lround(num(model, "RatedSpeed") * r))}};
+                  {"I", current}, {"N", int(std::lround(num(model, "RatedSpeed") * r))}};
     if (withNoise) {
-        double speed = 50 * std::log10(r);
+        double speedDb = 50 * std::log10(r);
         double spl = 10 * std::log10(4 * 3.14159265358979 * std::pow(num(data, "SplDistance", 1), 2));
-        point["In_SWL"] = noise(model["InSWL"], speed);
-        point["Out_SWL"] = noise(model["OutSWL"], speed);
-        point["In_SPL"] = noise(model["InSWL"], speed - spl);
-        point["Out_SPL"] = noise(model["OutSWL"], speed - spl);
+        point["In_SWL"] = noise(model["InSWL"], speedDb);
+        point["Out_SWL"] = noise(model["OutSWL"], speedDb);
+        point["In_SPL"] = noise(model["InSWL"], speedDb - spl);
+        point["Out_SPL"] = noise(model["OutSWL"], speedDb - spl);
     }
     return point;
 }
@@ -243,8 +243,8 @@ static json draw(const json& req, std::vector<uint8_t>& png)
     // The rated curve and the curve at the operating speed, in m³/h against Pa (or A).
     auto curve = [&](double ratio, const char* field) {
         std::vector<std::pair<double, double>> line;
-        double power = std::string(field) == "Ps" ? 2 : 3;
-        for (const json& pt : pts) line.push_back({num(pt, "Q") * ratio * 3600, rho / RHO0 * std::pow(ratio, power) * num(pt, field)});
+        double exponent = std::string(field) == "Ps" ? 2 : 3;
+        for (const json& pt : pts) line.push_back({num(pt, "Q") * ratio * 3600, rho / RHO0 * std::pow(ratio, exponent) * num(pt, field)});
         return line;
     };
     std::vector<std::pair<double, double>> rated = curve(1, key);

@@ -158,10 +158,10 @@ namespace DalnoRio.Tests
             var pt = IxbedorAcDll.SmartSelection(Row("4000", "700", ""));
             var ps = IxbedorAcDll.SmartSelection(Row("9000", "", "350"));
 
-            var a = Assert.Single(pt.Items).AcSelectionFanItem;
-            var b = Assert.Single(ps.Items).AcSelectionFanItem;
-            Assert.True(D(a.AirVolume) >= 4000 - 0.01 && D(a.TotalPressure) >= 700 - 0.01);
-            Assert.True(D(b.AirVolume) >= 9000 - 0.01 && D(b.StaticPressure) >= 350 - 0.01);
+            var totalPressureFan = Assert.Single(pt.Items).AcSelectionFanItem;
+            var staticPressureFan = Assert.Single(ps.Items).AcSelectionFanItem;
+            Assert.True(D(totalPressureFan.AirVolume) >= 4000 - 0.01 && D(totalPressureFan.TotalPressure) >= 700 - 0.01);
+            Assert.True(D(staticPressureFan.AirVolume) >= 9000 - 0.01 && D(staticPressureFan.StaticPressure) >= 350 - 0.01);
         }
 
         [Fact]

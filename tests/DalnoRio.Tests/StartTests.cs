@@ -129,11 +129,11 @@ namespace DalnoRio.Tests
             }
         }
 
-        private static async Task<VersionInfo> CheckAgainst(HttpListener listener, string versionFile)
+        private static async Task<VersionInfo> CheckAgainst(HttpListener listener, string versionJson)
         {
             var check = new UpdateChecker().CheckForUpdatesAsync();
             var context = await listener.GetContextAsync();
-            byte[] body = Encoding.UTF8.GetBytes(versionFile);
+            byte[] body = Encoding.UTF8.GetBytes(versionJson);
             context.Response.ContentType = "application/json";
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
